@@ -9,8 +9,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using WilsonProgramming;
 using System.Web;
 using System.Xml.Serialization;
-using PathWalker;
-using SearchOption = PathWalker.SearchOption;
 using System.Media;
 using System.Runtime.Caching;
 

@@ -2,17 +2,10 @@
 using System;
 using System.Windows.Forms;
 using System.Text;
-using YTextLib;
-using YUtility;
-using YUtility.Images;
-using Azuki;
-using Azuki.Highlighting;
 using System.Web;
 using System.Xml.Serialization;
 using System.Windows.Forms.Design;
 using WeifenLuo.WinFormsUI.Docking;
-using ObnoNo.Plugins;
-using KWICFinder4.Handlers;
 using IFilterTextReader;
 
 namespace KWICFinder4

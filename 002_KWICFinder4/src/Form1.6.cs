@@ -13,7 +13,6 @@ using System.IO.Compression;
 using WeifenLuo.WinFormsUI.Docking;
 using Microsoft.Web.WebView2.WinForms;
 using KWICFinder4.Properties;
-using ExplorerTab;
 
 namespace KWICFinder4
 {
@@ -44,7 +43,7 @@ namespace KWICFinder4
             settings.Add("iFilterExt", this.g_searchOptions.iFilterExt);
             settings.Add("EditorPath", this.m_editorPath);
             settings.Add("EditorOpt", this.m_editorOpt);
-            settings.Add("IndexPath", this.m_IndexPath);
+            settings.Add("IndexPath", m_IndexPath);
             settings.Add("ThesaurusPath", this.m_thesaurusPath);
             settings.Add("PreTextLen", this.g_searchOptions.PreTextLen.ToString());
             settings.Add("PostTextLen", this.g_searchOptions.PostTextLen.ToString());
@@ -125,7 +124,7 @@ namespace KWICFinder4
                 this.g_searchOptions.iFilterExt = settings["iFilterExt"];
                 this.m_editorPath = settings["EditorPath"];
                 this.m_editorOpt = settings["EditorOpt"];
-                this.m_IndexPath = settings["IndexPath"];
+                m_IndexPath = settings["IndexPath"];
                 this.m_thesaurusPath = settings["ThesaurusPath"];
 
                 g_searchOptions.PreTextLen = int.Parse(settings["PreTextLen"]);
@@ -248,15 +247,15 @@ namespace KWICFinder4
             // Finds the first unused name in the current root: NoName.txt, then NoName(2).txt,
             // NoName(3).txt and so on. The number is incremented before use, so "(1)" never
             // appears.
-            string pathString = Path.Combine(this.m_currentRoot, fileName + ".txt");
+            string pathString = Path.Combine(m_currentRoot, fileName + ".txt");
             while (System.IO.File.Exists(pathString))
             {
                 ++number;
                 fileName = Resources.NoName + "(" + number + ")";
 
-                pathString = Path.Combine(this.m_currentRoot, fileName + ".txt");
+                pathString = Path.Combine(m_currentRoot, fileName + ".txt");
             }
-            this.m_curTextFile = Path.Combine(this.m_currentRoot, fileName + ".txt");
+            this.m_curTextFile = Path.Combine(m_currentRoot, fileName + ".txt");
             // A new document opens as editable. The flag is set directly here, not through
             // ChangeEditMode.
             this.m_editMode = true;
@@ -275,7 +274,7 @@ namespace KWICFinder4
         {
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.FileName = "";
-            ofd.InitialDirectory = this.m_currentRoot;
+            ofd.InitialDirectory = m_currentRoot;
             ofd.Filter = "All(*.*)|*.*";
             ofd.Title = Resources.Open;
             ofd.RestoreDirectory = true;
@@ -309,9 +308,9 @@ namespace KWICFinder4
                 FileStream stream = new FileStream(sfd.FileName, FileMode.Create);
                 // Root, checked folders and index path live in form fields, not in SearchOptions.
                 // They are copied into the sv_ fields so they are serialized with the options.
-                g_searchOptions.sv_currentRoot = this.m_currentRoot;
+                g_searchOptions.sv_currentRoot = m_currentRoot;
                 g_searchOptions.sv_checkedPaths = PackCheckedPaths(this.g_checkedPaths);
-                g_searchOptions.sv_IndexPath = this.m_IndexPath;
+                g_searchOptions.sv_IndexPath = m_IndexPath;
                 serializer.Serialize(stream, g_searchOptions);
                 stream.Close();
             }
@@ -333,9 +332,9 @@ namespace KWICFinder4
                 g_searchOptions = (SearchOptions)serializer.Deserialize(stream);
                 stream.Close();
 
-                this.m_currentRoot = g_searchOptions.sv_currentRoot;
+                m_currentRoot = g_searchOptions.sv_currentRoot;
                 this.g_checkedPaths = UnpackCheckedPaths(g_searchOptions.sv_checkedPaths);
-                this.m_IndexPath = g_searchOptions.sv_IndexPath;
+                m_IndexPath = g_searchOptions.sv_IndexPath;
 
                 // Clear the old checkmarks first so folders checked before the restore don't stay
                 // selected alongside the restored ones.
@@ -344,16 +343,16 @@ namespace KWICFinder4
                 // folders, and the current root is shown instead.
                 if (this.g_checkedPaths.Count() > 0 && this.g_checkedPaths[0].Length > 0)
                 {
-                    addAddressBar(this.m_currentRoot);
+                    addAddressBar(m_currentRoot);
                     m_Explorer.treeExplorer.CheckDirectories(this.g_checkedPaths);
                 }
                 else
                 {
                     // When ChangeDirectory returns false, the address bar and file list are filled
                     // here directly.
-                    if(!m_Explorer.treeExplorer.ChangeDirectory(this.m_currentRoot))
+                    if(!m_Explorer.treeExplorer.ChangeDirectory(m_currentRoot))
                     {
-                        addAddressBar(this.m_currentRoot);
+                        addAddressBar(m_currentRoot);
                         this.m_ListPane.showListItems(this.GetSelectedPaths(), isListExtFilter());
                     }
                 }
@@ -373,9 +372,9 @@ namespace KWICFinder4
             {
                 // The literal ":\\\\" is a colon followed by two backslashes. A doubled backslash
                 // after the drive letter is collapsed, for example "C:\\Docs" becomes "C:\Docs".
-                this.m_currentRoot = str.Replace(":\\\\", ":\\");
+                m_currentRoot = str.Replace(":\\\\", ":\\");
             }
-            addAddressBar(this.m_currentRoot);
+            addAddressBar(m_currentRoot);
             if (this.m_ListPane.Visible == false)
             {
                 this.m_ListPane.Activate();

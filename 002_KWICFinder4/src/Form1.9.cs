@@ -12,7 +12,6 @@ namespace KWICFinder4
 {
     public partial class Form1 : Form
     {
-        ListPane m_ListPane;
 
         private void DoPrint()
         {

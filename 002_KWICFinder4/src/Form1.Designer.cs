@@ -1,27 +1,7 @@
-namespace KWICFinder4
+﻿namespace KWICFinder4
 {
     partial class Form1
     {
-        /// <summary>
-        /// 必要なデザイナー変数です。
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        /// <summary>
-        /// 使用中のリソースをすべてクリーンアップします。
-        /// </summary>
-        /// <param name="disposing">マネージド リソースを破棄する場合は true を指定し、その他の場合は false を指定します。</param>
-        protected override void Dispose( bool disposing )
-        {
-            Win32ClipBoard.RemoveClipboardFormatListener( this.Handle );
-
-            if( disposing && ( components != null ) )
-            {
-                components.Dispose();
-            }
-            base.Dispose( disposing );
-        }
-
         #region Windows フォーム デザイナーで生成されたコード
 
         /// <summary>
@@ -31,1092 +11,893 @@ namespace KWICFinder4
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
-            this.mainMenu = new System.Windows.Forms.MenuStrip();
-            this.fileItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.openFileItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.openFolderItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.addFileItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.addFolderItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.xmlItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.loadXmlItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.saveXmlItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
-            this.saveGrepItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.clearTabGrepItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.clearAllGrepItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exportItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.grepItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.grepResultItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.kwicItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.tagItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripSeparator();
-            this.saveFileListItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.finishItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.editItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.spellItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.cutItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.copyItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.pasteItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.clearItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.commentItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.uncommentItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.markItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.markAllItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.findMatchBraceItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.findItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.wordToLowerItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.wordToUpperItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.retLineBreakCodeItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.halfWidthtItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.uppperLowwerReverseItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.addoutput1FileItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.addDiff1Item = new System.Windows.Forms.ToolStripMenuItem();
-            this.divLinesItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.removeDuplicateLineItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.contextDiffItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.goToItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.indentItem1 = new System.Windows.Forms.ToolStripMenuItem();
-            this.runItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.orlCompileItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exeItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.runCurrentFileItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.stopItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.serarchItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.displayKeywordItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripSeparator();
-            this.testKeywordItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.translateItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.embeddedBliowserItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.externalBrowserItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.dictionaryItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItemJson = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolParse = new System.Windows.Forms.ToolStripMenuItem();
-            this.openApplicationFolder = new System.Windows.Forms.ToolStripMenuItem();
-            this.gitPanel = new System.Windows.Forms.ToolStripMenuItem();
-            this.fileFlterMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.gitHubItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.mainToolStrip = new System.Windows.Forms.ToolStrip();
-            this.newToolButton = new System.Windows.Forms.ToolStripButton();
-            this.openToolButton = new System.Windows.Forms.ToolStripLabel();
-            this.saveToolButton = new System.Windows.Forms.ToolStripButton();
-            this.grepToolButton = new System.Windows.Forms.ToolStripButton();
-            this.cutToolButton = new System.Windows.Forms.ToolStripButton();
-            this.copyToolButton = new System.Windows.Forms.ToolStripButton();
-            this.pasteToolButton = new System.Windows.Forms.ToolStripButton();
-            this.undoToolButton = new System.Windows.Forms.ToolStripButton();
-            this.redoToolButton = new System.Windows.Forms.ToolStripButton();
-            this.commentToolButton = new System.Windows.Forms.ToolStripButton();
-            this.uncommentToolButton = new System.Windows.Forms.ToolStripButton();
-            this.indentDecToolButton = new System.Windows.Forms.ToolStripButton();
-            this.indentIncToolButton = new System.Windows.Forms.ToolStripButton();
-            this.replaceToolButton = new System.Windows.Forms.ToolStripButton();
-            this.showError = new System.Windows.Forms.ToolStripButton();
-            this.gc = new System.Windows.Forms.ToolStripButton();
-            this.themaToolButton = new System.Windows.Forms.ToolStripDropDownButton();
-            this.vS2005ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.visualStudio2013BlueToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.visualStudio2013DarkToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.visualStudio2013LightToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripCBFont = new System.Windows.Forms.ToolStripComboBox();
-            this.toolStripTBFontSize = new System.Windows.Forms.ToolStripTextBox();
-            this.pnlGrep = new WeifenLuo.WinFormsUI.Docking.DockPanel();
-            this.statusStrip = new System.Windows.Forms.StatusStrip();
-            this.stsSentenceCount = new System.Windows.Forms.ToolStripStatusLabel();
-            this.stsWordCount = new System.Windows.Forms.ToolStripStatusLabel();
-            this.stsLineCount = new System.Windows.Forms.ToolStripStatusLabel();
-            this.stsCharCount = new System.Windows.Forms.ToolStripStatusLabel();
-            this.mainMenu.SuspendLayout();
-            this.mainToolStrip.SuspendLayout();
-            this.statusStrip.SuspendLayout();
+            this.menuStrip1 = new System.Windows.Forms.MenuStrip();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
+            this.toolStrip2 = new System.Windows.Forms.ToolStrip();
+            this.statusStrip1 = new System.Windows.Forms.StatusStrip();
+            this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.newToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.saveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator10 = new System.Windows.Forms.ToolStripSeparator();
+            this.recentFilesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator13 = new System.Windows.Forms.ToolStripSeparator();
+            this.searchEnvironmentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.saveEnvironmentToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.restoreEnvironmentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.networkDriveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.connectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.disconnectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator14 = new System.Windows.Forms.ToolStripSeparator();
+            this.printToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.previewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
+            this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.textToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.cutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.copyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.pasteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.selectAllToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
+            this.findToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.nextToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.previousToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.replaceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator11 = new System.Windows.Forms.ToolStripSeparator();
+            this.encodingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.uTF16ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.uTF8ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.shiftJISToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.eUCJPToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.iso2022jpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.aSCIIToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.gb2312ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.big5ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ksc56011987ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
+            this.autoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.removeHTMLTagToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.wordWrapToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.editModeToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.listToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.grepListToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.kWICListToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.tagsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.searchToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.stopToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
+            this.grepAndReplaceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.historyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.historyClearToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.addressBarToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.addressClearToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+            this.settingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.viewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.consoleToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.explorerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.searchToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
+            this.resetToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
+            this.aboutKWICFinderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.settingsToolStripButton = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.goBackToolStripButton = new System.Windows.Forms.ToolStripButton();
+            this.goForwardToolStripButton = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.printToolStripButton = new System.Windows.Forms.ToolStripButton();
+            this.previewToolStripButton = new System.Windows.Forms.ToolStripButton();
+            this.searchToolStripComboBox = new System.Windows.Forms.ToolStripComboBox();
+            this.searchToolStripButton = new System.Windows.Forms.ToolStripButton();
+            this.stopToolStripButton = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
+            this.pathToolStripComboBox = new System.Windows.Forms.ToolStripComboBox();
+            this.upToolStripButton = new System.Windows.Forms.ToolStripButton();
+            this.refreshToolStripButton = new System.Windows.Forms.ToolStripButton();
+            this.toolStripDropDownButton1 = new System.Windows.Forms.ToolStripDropDownButton();
+            this.listToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.detailsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.largeIconToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.smallIconToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
+            this.toolStripStatusLabel4 = new System.Windows.Forms.ToolStripStatusLabel();
+            this.toolStripDropDownButton2 = new System.Windows.Forms.ToolStripDropDownButton();
+            this.uTF16ToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.uTF8ToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.shiftJISToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.eUCJPToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.iso2022jpToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.aSCIIToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.gb2312ToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.big5ToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.ksc56011987ToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripDropDownButton3 = new System.Windows.Forms.ToolStripDropDownButton();
+            this.readOnlyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.editableToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.dockPanel1 = new WeifenLuo.WinFormsUI.Docking.DockPanel();
+            this.menuStrip1.SuspendLayout();
+            this.toolStrip1.SuspendLayout();
+            this.toolStrip2.SuspendLayout();
+            this.statusStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // mainMenu
+            // menuStrip1
             // 
-            this.mainMenu.ImageScalingSize = new System.Drawing.Size(20, 20);
-            this.mainMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.fileItem,
-            this.exportItem,
-            this.editItem,
-            this.runItem,
-            this.serarchItem,
-            this.translateItem,
-            this.gitPanel,
-            this.fileFlterMenuItem,
-            this.gitHubItem});
-            this.mainMenu.Location = new System.Drawing.Point(0, 0);
-            this.mainMenu.Name = "mainMenu";
-            this.mainMenu.Size = new System.Drawing.Size(1579, 28);
-            this.mainMenu.TabIndex = 1;
-            this.mainMenu.Text = "mainMenu";
-            this.mainMenu.Paint += new System.Windows.Forms.PaintEventHandler(this.mainMenu_Paint);
-            // 
-            // fileItem
-            // 
-            this.fileItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.openFileItem,
-            this.openFolderItem,
-            this.addFileItem,
-            this.addFolderItem,
-            this.xmlItem});
-            this.fileItem.Name = "fileItem";
-            this.fileItem.Size = new System.Drawing.Size(39, 24);
-            this.fileItem.Text = "File";
-            this.fileItem.DropDownOpening += new System.EventHandler(this.fileItem_DropDownOpening);
-            // 
-            // openFileItem
-            // 
-            this.openFileItem.Name = "openFileItem";
-            this.openFileItem.Size = new System.Drawing.Size(168, 26);
-            this.openFileItem.Text = "Open (&F3)";
-            this.openFileItem.Click += new System.EventHandler(this.fileOpenItem_Click);
-            // 
-            // openFolderItem
-            // 
-            this.openFolderItem.Name = "openFolderItem";
-            this.openFolderItem.Size = new System.Drawing.Size(168, 26);
-            this.openFolderItem.Text = "Open Folder";
-            this.openFolderItem.Click += new System.EventHandler(this.fileOpenFolderItem_Click);
-            // 
-            // addFileItem
-            // 
-            this.addFileItem.Name = "addFileItem";
-            this.addFileItem.Size = new System.Drawing.Size(168, 26);
-            this.addFileItem.Text = "Append File";
-            this.addFileItem.Click += new System.EventHandler(this.fileAddItem_Click);
-            // 
-            // addFolderItem
-            // 
-            this.addFolderItem.Name = "addFolderItem";
-            this.addFolderItem.Size = new System.Drawing.Size(168, 26);
-            this.addFolderItem.Text = "Append Folder";
-            this.addFolderItem.Click += new System.EventHandler(this.fileAddFolderItem_Click);
-            // 
-            // xmlItem
-            // 
-            this.xmlItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.loadXmlItem,
-            this.saveXmlItem,
-            this.toolStripMenuItem1,
-            this.saveGrepItem,
-            this.clearTabGrepItem,
-            this.clearAllGrepItem});
-            this.xmlItem.Name = "xmlItem";
-            this.xmlItem.Size = new System.Drawing.Size(168, 26);
-            this.xmlItem.Text = "Xml";
-            // 
-            // loadXmlItem
-            // 
-            this.loadXmlItem.Name = "loadXmlItem";
-            this.loadXmlItem.Size = new System.Drawing.Size(182, 26);
-            this.loadXmlItem.Text = "Load Grep";
-            this.loadXmlItem.Click += new System.EventHandler(this.fileLoadGrepItem_Click);
-            // 
-            // saveXmlItem
-            // 
-            this.saveXmlItem.Name = "saveXmlItem";
-            this.saveXmlItem.Size = new System.Drawing.Size(182, 26);
-            this.saveXmlItem.Text = "Save Grep";
-            this.saveXmlItem.Click += new System.EventHandler(this.fileSaveGrepItem_Click);
-            // 
-            // toolStripMenuItem1
-            // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(179, 6);
-            // 
-            // saveGrepItem
-            // 
-            this.saveGrepItem.Name = "saveGrepItem";
-            this.saveGrepItem.Size = new System.Drawing.Size(182, 26);
-            this.saveGrepItem.Text = "Save Search";
-            this.saveGrepItem.Click += new System.EventHandler(this.saveSearchItem_Click);
-            // 
-            // clearTabGrepItem
-            // 
-            this.clearTabGrepItem.Name = "clearTabGrepItem";
-            this.clearTabGrepItem.Size = new System.Drawing.Size(182, 26);
-            this.clearTabGrepItem.Text = "Clear Tab";
-            this.clearTabGrepItem.Click += new System.EventHandler(this.clearTabGrepItem_Click);
-            // 
-            // clearAllGrepItem
-            // 
-            this.clearAllGrepItem.Name = "clearAllGrepItem";
-            this.clearAllGrepItem.Size = new System.Drawing.Size(182, 26);
-            this.clearAllGrepItem.Text = "Clear All";
-            this.clearAllGrepItem.Click += new System.EventHandler(this.clearAllGrepItem_Click);
-            // 
-            // exportItem
-            // 
-            this.exportItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.grepItem,
-            this.grepResultItem,
-            this.kwicItem,
-            this.tagItem,
+            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.fileToolStripMenuItem,
+            this.textToolStripMenuItem,
+            this.listToolStripMenuItem,
             this.toolStripMenuItem2,
-            this.saveFileListItem,
-            this.finishItem});
-            this.exportItem.Name = "exportItem";
-            this.exportItem.Size = new System.Drawing.Size(67, 24);
-            this.exportItem.Text = "Export";
+            this.viewToolStripMenuItem,
+            this.helpToolStripMenuItem});
+            this.menuStrip1.Name = "menuStrip1";
             // 
-            // grepItem
+            // toolStrip1
             // 
-            this.grepItem.Name = "grepItem";
-            this.grepItem.Size = new System.Drawing.Size(275, 26);
-            this.grepItem.Text = "Save Grep-List";
-            this.grepItem.Click += new System.EventHandler(this.GrepItem_Click);
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.settingsToolStripButton,
+            this.toolStripSeparator1,
+            this.goBackToolStripButton,
+            this.goForwardToolStripButton,
+            this.toolStripSeparator2,
+            this.printToolStripButton,
+            this.previewToolStripButton,
+            this.toolStripSeparator3,
+            this.toolStripDropDownButton1});
+            this.toolStrip1.Name = "toolStrip1";
             // 
-            // grepResultItem
+            // toolStrip2
             // 
-            this.grepResultItem.Name = "grepResultItem";
-            this.grepResultItem.Size = new System.Drawing.Size(275, 26);
-            this.grepResultItem.Text = "Save Grep-Result";
-            this.grepResultItem.Click += new System.EventHandler(this.GrepResultItem_Click);
+            this.toolStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.searchToolStripComboBox,
+            this.searchToolStripButton,
+            this.stopToolStripButton,
+            this.pathToolStripComboBox,
+            this.upToolStripButton,
+            this.refreshToolStripButton});
+            this.toolStrip2.Name = "toolStrip2";
+            this.toolStrip2.Resize += new System.EventHandler(this.toolStrip2_Resize);
             // 
-            // kwicItem
+            // statusStrip1
             // 
-            this.kwicItem.Name = "kwicItem";
-            this.kwicItem.Size = new System.Drawing.Size(275, 26);
-            this.kwicItem.Text = "Save KWIC-List";
-            this.kwicItem.Click += new System.EventHandler(this.KwicItem_Click);
+            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripStatusLabel1,
+            this.toolStripStatusLabel4,
+            this.toolStripDropDownButton2,
+            this.toolStripDropDownButton3});
+            this.statusStrip1.Name = "statusStrip1";
             // 
-            // tagItem
+            // fileToolStripMenuItem
             // 
-            this.tagItem.Name = "tagItem";
-            this.tagItem.Size = new System.Drawing.Size(275, 26);
-            this.tagItem.Text = "Save Tags";
-            this.tagItem.Click += new System.EventHandler(this.TagItem_Click);
+            this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.newToolStripMenuItem,
+            this.openToolStripMenuItem,
+            this.saveToolStripMenuItem,
+            this.saveAsToolStripMenuItem,
+            this.toolStripSeparator10,
+            this.recentFilesToolStripMenuItem,
+            this.toolStripSeparator13,
+            this.searchEnvironmentToolStripMenuItem,
+            this.networkDriveToolStripMenuItem,
+            this.toolStripSeparator14,
+            this.printToolStripMenuItem,
+            this.previewToolStripMenuItem,
+            this.toolStripSeparator4,
+            this.exitToolStripMenuItem});
+            this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
+            this.fileToolStripMenuItem.Text = "&File";
+            this.fileToolStripMenuItem.DropDownOpening += new System.EventHandler(this.fileToolStripMenuItem_DropDownOpening);
+            // 
+            // newToolStripMenuItem
+            // 
+            this.newToolStripMenuItem.Name = "newToolStripMenuItem";
+            this.newToolStripMenuItem.Text = "&New";
+            this.newToolStripMenuItem.Click += new System.EventHandler(this.newToolStripMenuItem_Click);
+            // 
+            // openToolStripMenuItem
+            // 
+            this.openToolStripMenuItem.Name = "openToolStripMenuItem";
+            this.openToolStripMenuItem.Text = "&Open...";
+            this.openToolStripMenuItem.Click += new System.EventHandler(this.openToolStripMenuItem_Click);
+            // 
+            // saveToolStripMenuItem
+            // 
+            this.saveToolStripMenuItem.Name = "saveToolStripMenuItem";
+            this.saveToolStripMenuItem.Text = "&Save";
+            this.saveToolStripMenuItem.Click += new System.EventHandler(this.saveToolStripMenuItem_Click);
+            // 
+            // saveAsToolStripMenuItem
+            // 
+            this.saveAsToolStripMenuItem.Name = "saveAsToolStripMenuItem";
+            this.saveAsToolStripMenuItem.Text = "Save &As...";
+            this.saveAsToolStripMenuItem.Click += new System.EventHandler(this.saveAsToolStripMenuItem_Click);
+            // 
+            // toolStripSeparator10
+            // 
+            this.toolStripSeparator10.Name = "toolStripSeparator10";
+            // 
+            // recentFilesToolStripMenuItem
+            // 
+            this.recentFilesToolStripMenuItem.Name = "recentFilesToolStripMenuItem";
+            this.recentFilesToolStripMenuItem.Text = "Recent &Files";
+            // 
+            // toolStripSeparator13
+            // 
+            this.toolStripSeparator13.Name = "toolStripSeparator13";
+            // 
+            // searchEnvironmentToolStripMenuItem
+            // 
+            this.searchEnvironmentToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.saveEnvironmentToolStripMenuItem1,
+            this.restoreEnvironmentToolStripMenuItem});
+            this.searchEnvironmentToolStripMenuItem.Name = "searchEnvironmentToolStripMenuItem";
+            this.searchEnvironmentToolStripMenuItem.Text = "Search &Environment";
+            // 
+            // saveEnvironmentToolStripMenuItem1
+            // 
+            this.saveEnvironmentToolStripMenuItem1.Name = "saveEnvironmentToolStripMenuItem1";
+            this.saveEnvironmentToolStripMenuItem1.Text = "&Save...";
+            this.saveEnvironmentToolStripMenuItem1.Click += new System.EventHandler(this.saveEnvironmentToolStripMenuItem_Click);
+            // 
+            // restoreEnvironmentToolStripMenuItem
+            // 
+            this.restoreEnvironmentToolStripMenuItem.Name = "restoreEnvironmentToolStripMenuItem";
+            this.restoreEnvironmentToolStripMenuItem.Text = "&Restore...";
+            this.restoreEnvironmentToolStripMenuItem.Click += new System.EventHandler(this.restoreEnvironmentToolStripMenuItem_Click);
+            // 
+            // networkDriveToolStripMenuItem
+            // 
+            this.networkDriveToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.connectToolStripMenuItem,
+            this.disconnectToolStripMenuItem});
+            this.networkDriveToolStripMenuItem.Name = "networkDriveToolStripMenuItem";
+            this.networkDriveToolStripMenuItem.Text = "Network &Drive";
+            // 
+            // connectToolStripMenuItem
+            // 
+            this.connectToolStripMenuItem.Name = "connectToolStripMenuItem";
+            this.connectToolStripMenuItem.Text = "&Connect...";
+            this.connectToolStripMenuItem.Click += new System.EventHandler(this.connectToolStripMenuItem_Click);
+            // 
+            // disconnectToolStripMenuItem
+            // 
+            this.disconnectToolStripMenuItem.Name = "disconnectToolStripMenuItem";
+            this.disconnectToolStripMenuItem.Text = "&Disconnect...";
+            this.disconnectToolStripMenuItem.Click += new System.EventHandler(this.disconnectToolStripMenuItem_Click);
+            // 
+            // toolStripSeparator14
+            // 
+            this.toolStripSeparator14.Name = "toolStripSeparator14";
+            // 
+            // printToolStripMenuItem
+            // 
+            this.printToolStripMenuItem.Name = "printToolStripMenuItem";
+            this.printToolStripMenuItem.Text = "&Print...";
+            this.printToolStripMenuItem.Click += new System.EventHandler(this.printToolStripMenuItem_Click);
+            // 
+            // previewToolStripMenuItem
+            // 
+            this.previewToolStripMenuItem.Name = "previewToolStripMenuItem";
+            this.previewToolStripMenuItem.Text = "Print Pre&view...";
+            this.previewToolStripMenuItem.Click += new System.EventHandler(this.previewToolStripMenuItem_Click);
+            // 
+            // toolStripSeparator4
+            // 
+            this.toolStripSeparator4.Name = "toolStripSeparator4";
+            // 
+            // exitToolStripMenuItem
+            // 
+            this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
+            this.exitToolStripMenuItem.Text = "E&xit";
+            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // textToolStripMenuItem
+            // 
+            this.textToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.cutToolStripMenuItem,
+            this.copyToolStripMenuItem,
+            this.pasteToolStripMenuItem,
+            this.selectAllToolStripMenuItem,
+            this.toolStripSeparator9,
+            this.findToolStripMenuItem,
+            this.nextToolStripMenuItem,
+            this.previousToolStripMenuItem,
+            this.replaceToolStripMenuItem,
+            this.toolStripSeparator11,
+            this.encodingToolStripMenuItem,
+            this.removeHTMLTagToolStripMenuItem1,
+            this.wordWrapToolStripMenuItem1,
+            this.editModeToolStripMenuItem1});
+            this.textToolStripMenuItem.Name = "textToolStripMenuItem";
+            this.textToolStripMenuItem.Text = "&Text";
+            this.textToolStripMenuItem.DropDownOpening += new System.EventHandler(this.textToolStripMenuItem_DropDownOpening);
+            // 
+            // cutToolStripMenuItem
+            // 
+            this.cutToolStripMenuItem.Name = "cutToolStripMenuItem";
+            this.cutToolStripMenuItem.Text = "Cu&t";
+            this.cutToolStripMenuItem.Click += new System.EventHandler(this.cutToolStripMenuItem_Click);
+            // 
+            // copyToolStripMenuItem
+            // 
+            this.copyToolStripMenuItem.Name = "copyToolStripMenuItem";
+            this.copyToolStripMenuItem.Text = "&Copy";
+            this.copyToolStripMenuItem.Click += new System.EventHandler(this.copyToolStripMenuItem_Click);
+            // 
+            // pasteToolStripMenuItem
+            // 
+            this.pasteToolStripMenuItem.Name = "pasteToolStripMenuItem";
+            this.pasteToolStripMenuItem.Text = "&Paste";
+            this.pasteToolStripMenuItem.Click += new System.EventHandler(this.pasteToolStripMenuItem_Click);
+            // 
+            // selectAllToolStripMenuItem
+            // 
+            this.selectAllToolStripMenuItem.Name = "selectAllToolStripMenuItem";
+            this.selectAllToolStripMenuItem.Text = "Select &All";
+            this.selectAllToolStripMenuItem.Click += new System.EventHandler(this.selectAllToolStripMenuItem_Click);
+            // 
+            // toolStripSeparator9
+            // 
+            this.toolStripSeparator9.Name = "toolStripSeparator9";
+            // 
+            // findToolStripMenuItem
+            // 
+            this.findToolStripMenuItem.Name = "findToolStripMenuItem";
+            this.findToolStripMenuItem.Text = "&Find...";
+            this.findToolStripMenuItem.Click += new System.EventHandler(this.findToolStripMenuItem_Click);
+            // 
+            // nextToolStripMenuItem
+            // 
+            this.nextToolStripMenuItem.Name = "nextToolStripMenuItem";
+            this.nextToolStripMenuItem.Text = "Find &Next";
+            this.nextToolStripMenuItem.Click += new System.EventHandler(this.nextToolStripMenuItem_Click);
+            // 
+            // previousToolStripMenuItem
+            // 
+            this.previousToolStripMenuItem.Name = "previousToolStripMenuItem";
+            this.previousToolStripMenuItem.Text = "Find Pre&vious";
+            this.previousToolStripMenuItem.Click += new System.EventHandler(this.previousToolStripMenuItem_Click);
+            // 
+            // replaceToolStripMenuItem
+            // 
+            this.replaceToolStripMenuItem.Name = "replaceToolStripMenuItem";
+            this.replaceToolStripMenuItem.Text = "&Replace...";
+            this.replaceToolStripMenuItem.Click += new System.EventHandler(this.replaceToolStripMenuItem_Click);
+            // 
+            // toolStripSeparator11
+            // 
+            this.toolStripSeparator11.Name = "toolStripSeparator11";
+            // 
+            // encodingToolStripMenuItem
+            // 
+            this.encodingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.uTF16ToolStripMenuItem,
+            this.uTF8ToolStripMenuItem,
+            this.shiftJISToolStripMenuItem,
+            this.eUCJPToolStripMenuItem,
+            this.iso2022jpToolStripMenuItem,
+            this.aSCIIToolStripMenuItem,
+            this.gb2312ToolStripMenuItem,
+            this.big5ToolStripMenuItem,
+            this.ksc56011987ToolStripMenuItem,
+            this.toolStripSeparator12,
+            this.autoToolStripMenuItem});
+            this.encodingToolStripMenuItem.Name = "encodingToolStripMenuItem";
+            this.encodingToolStripMenuItem.Text = "&Encoding";
+            this.encodingToolStripMenuItem.DropDownOpening += new System.EventHandler(this.encodingToolStripMenuItem_DropDownOpening);
+            // 
+            // uTF16ToolStripMenuItem
+            // 
+            this.uTF16ToolStripMenuItem.Name = "uTF16ToolStripMenuItem";
+            this.uTF16ToolStripMenuItem.Text = "UTF-16";
+            this.uTF16ToolStripMenuItem.Click += new System.EventHandler(this.uTF16ToolStripMenuItem_Click);
+            // 
+            // uTF8ToolStripMenuItem
+            // 
+            this.uTF8ToolStripMenuItem.Name = "uTF8ToolStripMenuItem";
+            this.uTF8ToolStripMenuItem.Text = "UTF-8";
+            this.uTF8ToolStripMenuItem.Click += new System.EventHandler(this.uTF8ToolStripMenuItem_Click);
+            // 
+            // shiftJISToolStripMenuItem
+            // 
+            this.shiftJISToolStripMenuItem.Name = "shiftJISToolStripMenuItem";
+            this.shiftJISToolStripMenuItem.Text = "Shift_JIS";
+            this.shiftJISToolStripMenuItem.Click += new System.EventHandler(this.shiftJISToolStripMenuItem_Click);
+            // 
+            // eUCJPToolStripMenuItem
+            // 
+            this.eUCJPToolStripMenuItem.Name = "eUCJPToolStripMenuItem";
+            this.eUCJPToolStripMenuItem.Text = "EUC-JP";
+            this.eUCJPToolStripMenuItem.Click += new System.EventHandler(this.eUCJPToolStripMenuItem_Click);
+            // 
+            // iso2022jpToolStripMenuItem
+            // 
+            this.iso2022jpToolStripMenuItem.Name = "iso2022jpToolStripMenuItem";
+            this.iso2022jpToolStripMenuItem.Text = "ISO-2022-JP";
+            this.iso2022jpToolStripMenuItem.Click += new System.EventHandler(this.jISToolStripMenuItem_Click);
+            // 
+            // aSCIIToolStripMenuItem
+            // 
+            this.aSCIIToolStripMenuItem.Name = "aSCIIToolStripMenuItem";
+            this.aSCIIToolStripMenuItem.Text = "ASCII";
+            this.aSCIIToolStripMenuItem.Click += new System.EventHandler(this.aSCIIToolStripMenuItem_Click);
+            // 
+            // gb2312ToolStripMenuItem
+            // 
+            this.gb2312ToolStripMenuItem.Name = "gb2312ToolStripMenuItem";
+            this.gb2312ToolStripMenuItem.Text = "GB2312";
+            this.gb2312ToolStripMenuItem.Click += new System.EventHandler(this.gb2312ToolStripMenuItem_Click);
+            // 
+            // big5ToolStripMenuItem
+            // 
+            this.big5ToolStripMenuItem.Name = "big5ToolStripMenuItem";
+            this.big5ToolStripMenuItem.Text = "Big5";
+            this.big5ToolStripMenuItem.Click += new System.EventHandler(this.big5ToolStripMenuItem_Click);
+            // 
+            // ksc56011987ToolStripMenuItem
+            // 
+            this.ksc56011987ToolStripMenuItem.Name = "ksc56011987ToolStripMenuItem";
+            this.ksc56011987ToolStripMenuItem.Text = "KS C 5601-1987";
+            this.ksc56011987ToolStripMenuItem.Click += new System.EventHandler(this.ksc56011987ToolStripMenuItem_Click);
+            // 
+            // toolStripSeparator12
+            // 
+            this.toolStripSeparator12.Name = "toolStripSeparator12";
+            // 
+            // autoToolStripMenuItem
+            // 
+            this.autoToolStripMenuItem.Name = "autoToolStripMenuItem";
+            this.autoToolStripMenuItem.Text = "Auto Detect";
+            this.autoToolStripMenuItem.Click += new System.EventHandler(this.autoToolStripMenuItem_Click);
+            // 
+            // removeHTMLTagToolStripMenuItem1
+            // 
+            this.removeHTMLTagToolStripMenuItem1.Name = "removeHTMLTagToolStripMenuItem1";
+            this.removeHTMLTagToolStripMenuItem1.Text = "Remove &HTML Tag";
+            this.removeHTMLTagToolStripMenuItem1.Click += new System.EventHandler(this.removeHTMLTagToolStripMenuItem1_Click);
+            // 
+            // wordWrapToolStripMenuItem1
+            // 
+            this.wordWrapToolStripMenuItem1.Name = "wordWrapToolStripMenuItem1";
+            this.wordWrapToolStripMenuItem1.Text = "&Word Wrap";
+            this.wordWrapToolStripMenuItem1.Click += new System.EventHandler(this.wordWrapToolStripMenuItem1_Click);
+            // 
+            // editModeToolStripMenuItem1
+            // 
+            this.editModeToolStripMenuItem1.Name = "editModeToolStripMenuItem1";
+            this.editModeToolStripMenuItem1.Text = "E&dit Mode";
+            this.editModeToolStripMenuItem1.Click += new System.EventHandler(this.editModeToolStripMenuItem1_Click);
+            // 
+            // listToolStripMenuItem
+            // 
+            this.listToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.grepListToolStripMenuItem,
+            this.kWICListToolStripMenuItem,
+            this.tagsToolStripMenuItem});
+            this.listToolStripMenuItem.Name = "listToolStripMenuItem";
+            this.listToolStripMenuItem.Text = "&List";
+            this.listToolStripMenuItem.DropDownOpening += new System.EventHandler(this.listToolStripMenuItem_DropDownOpening);
+            // 
+            // grepListToolStripMenuItem
+            // 
+            this.grepListToolStripMenuItem.Name = "grepListToolStripMenuItem";
+            this.grepListToolStripMenuItem.Text = "&Grep List";
+            this.grepListToolStripMenuItem.Click += new System.EventHandler(this.grepListToolStripMenuItem_Click_1);
+            // 
+            // kWICListToolStripMenuItem
+            // 
+            this.kWICListToolStripMenuItem.Name = "kWICListToolStripMenuItem";
+            this.kWICListToolStripMenuItem.Text = "&KWIC List";
+            this.kWICListToolStripMenuItem.Click += new System.EventHandler(this.kwicListToolStripMenuItem_Click);
+            // 
+            // tagsToolStripMenuItem
+            // 
+            this.tagsToolStripMenuItem.Name = "tagsToolStripMenuItem";
+            this.tagsToolStripMenuItem.Text = "&Tags";
+            this.tagsToolStripMenuItem.Click += new System.EventHandler(this.tagsToolStripMenuItem_Click);
             // 
             // toolStripMenuItem2
             // 
+            this.toolStripMenuItem2.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.searchToolStripMenuItem,
+            this.stopToolStripMenuItem,
+            this.toolStripSeparator6,
+            this.grepAndReplaceToolStripMenuItem,
+            this.historyToolStripMenuItem,
+            this.addressBarToolStripMenuItem,
+            this.toolStripSeparator5,
+            this.settingsToolStripMenuItem});
             this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Size = new System.Drawing.Size(272, 6);
-            // 
-            // saveFileListItem
-            // 
-            this.saveFileListItem.Name = "saveFileListItem";
-            this.saveFileListItem.Size = new System.Drawing.Size(275, 26);
-            this.saveFileListItem.Text = "Save File-List";
-            this.saveFileListItem.Click += new System.EventHandler(this.SaveFileListItem_Click);
-            // 
-            // finishItem
-            // 
-            this.finishItem.Name = "finishItem";
-            this.finishItem.Size = new System.Drawing.Size(275, 26);
-            this.finishItem.Text = "QuitQuitQuit（&Q）";
-            this.finishItem.Click += new System.EventHandler(this.fileCloseItem_Click);
-            // 
-            // editItem
-            // 
-            this.editItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.spellItem,
-            this.cutItem,
-            this.copyItem,
-            this.pasteItem,
-            this.clearItem,
-            this.commentItem,
-            this.uncommentItem,
-            this.markItem,
-            this.markAllItem,
-            this.findMatchBraceItem,
-            this.findItem,
-            this.wordToLowerItem,
-            this.wordToUpperItem,
-            this.retLineBreakCodeItem,
-            this.halfWidthtItem,
-            this.uppperLowwerReverseItem,
-            this.addoutput1FileItem,
-            this.addDiff1Item,
-            this.divLinesItem,
-            this.removeDuplicateLineItem,
-            this.contextDiffItem,
-            this.goToItem,
-            this.indentItem1});
-            this.editItem.Name = "editItem";
-            this.editItem.Size = new System.Drawing.Size(55, 24);
-            this.editItem.Text = "Edit";
-            this.editItem.DropDownOpening += new System.EventHandler(this.editItem_DropDownOpening);
-            // 
-            // spellItem
-            // 
-            this.spellItem.Name = "spellItem";
-            this.spellItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F7 | System.Windows.Forms.Keys.Alt)));
-            this.spellItem.ShowShortcutKeys = false;
-            this.spellItem.Size = new System.Drawing.Size(323, 26);
-            this.spellItem.Text = "スペルチェック(&K)";
-            this.spellItem.Click += new System.EventHandler(this.editSpellCheckItem_Click);
-            // 
-            // cutItem
-            // 
-            this.cutItem.Name = "cutItem";
-            this.cutItem.ShortcutKeyDisplayString = "";
-            this.cutItem.ShowShortcutKeys = false;
-            this.cutItem.Size = new System.Drawing.Size(323, 26);
-            this.cutItem.Text = "Cut";
-            this.cutItem.Click += new System.EventHandler(this.editCutItem_Click);
-            // 
-            // copyItem
-            // 
-            this.copyItem.Name = "copyItem";
-            this.copyItem.ShortcutKeyDisplayString = "";
-            this.copyItem.ShowShortcutKeys = false;
-            this.copyItem.Size = new System.Drawing.Size(323, 26);
-            this.copyItem.Text = "Copy";
-            this.copyItem.Click += new System.EventHandler(this.editCopyItem_Click);
-            // 
-            // pasteItem
-            // 
-            this.pasteItem.Name = "pasteItem";
-            this.pasteItem.ShortcutKeyDisplayString = "";
-            this.pasteItem.ShowShortcutKeys = false;
-            this.pasteItem.Size = new System.Drawing.Size(323, 26);
-            this.pasteItem.Text = "Paste";
-            this.pasteItem.Click += new System.EventHandler(this.editPasteItem_Click);
-            // 
-            // clearItem
-            // 
-            this.clearItem.Name = "clearItem";
-            this.clearItem.ShortcutKeyDisplayString = "Del";
-            this.clearItem.ShowShortcutKeys = false;
-            this.clearItem.Size = new System.Drawing.Size(323, 26);
-            this.clearItem.Text = "Clear";
-            this.clearItem.Click += new System.EventHandler(this.editClearItem_Click);
-            // 
-            // commentItem
-            // 
-            this.commentItem.Name = "commentItem";
-            this.commentItem.ShortcutKeys = ((System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift) 
-            | System.Windows.Forms.Keys.K)));
-            this.commentItem.ShowShortcutKeys = false;
-            this.commentItem.Size = new System.Drawing.Size(323, 26);
-            this.commentItem.Text = "コメントにする(&V)";
-            this.commentItem.Click += new System.EventHandler(this.editCommentItem_Click);
+            this.toolStripMenuItem2.Text = "&Search";
             // 
-            // uncommentItem
+            // searchToolStripMenuItem
             // 
-            this.uncommentItem.Name = "uncommentItem";
-            this.uncommentItem.ShortcutKeys = ((System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift) 
-            | System.Windows.Forms.Keys.U)));
-            this.uncommentItem.ShowShortcutKeys = false;
-            this.uncommentItem.Size = new System.Drawing.Size(323, 26);
-            this.uncommentItem.Text = "アンコメント(&X)";
-            this.uncommentItem.Click += new System.EventHandler(this.editUncommentItem_Click);
+            this.searchToolStripMenuItem.Name = "searchToolStripMenuItem";
+            this.searchToolStripMenuItem.Text = "&Search";
+            this.searchToolStripMenuItem.Click += new System.EventHandler(this.searchToolStripMenuItem_Click);
             // 
-            // markItem
+            // stopToolStripMenuItem
             // 
-            this.markItem.Name = "markItem";
-            this.markItem.ShortcutKeys = System.Windows.Forms.Keys.F2;
-            this.markItem.ShowShortcutKeys = false;
-            this.markItem.Size = new System.Drawing.Size(323, 26);
-            this.markItem.Text = "ブックマークのトグル(&T)";
-            this.markItem.Click += new System.EventHandler(this.editMarkItem_Click);
+            this.stopToolStripMenuItem.Name = "stopToolStripMenuItem";
+            this.stopToolStripMenuItem.Text = "S&top";
+            this.stopToolStripMenuItem.Click += new System.EventHandler(this.stopToolStripMenuItem_Click);
             // 
-            // markAllItem
+            // toolStripSeparator6
             // 
-            this.markAllItem.Name = "markAllItem";
-            this.markAllItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.F2)));
-            this.markAllItem.ShowShortcutKeys = false;
-            this.markAllItem.Size = new System.Drawing.Size(323, 26);
-            this.markAllItem.Text = "すべてのブックマークの削除(&L)";
-            this.markAllItem.Click += new System.EventHandler(this.editClearMarkItem_Click);
+            this.toolStripSeparator6.Name = "toolStripSeparator6";
             // 
-            // findMatchBraceItem
+            // grepAndReplaceToolStripMenuItem
             // 
-            this.findMatchBraceItem.Name = "findMatchBraceItem";
-            this.findMatchBraceItem.Size = new System.Drawing.Size(323, 26);
-            this.findMatchBraceItem.Text = "対応する括弧へ移動";
-            this.findMatchBraceItem.Click += new System.EventHandler(this.FindMatchBraceItem_Click);
+            this.grepAndReplaceToolStripMenuItem.Name = "grepAndReplaceToolStripMenuItem";
+            this.grepAndReplaceToolStripMenuItem.Text = "&Grep && Replace...";
+            this.grepAndReplaceToolStripMenuItem.Click += new System.EventHandler(this.grepAndReplaceToolStripMenuItem_Click);
             // 
-            // findItem
+            // historyToolStripMenuItem
             // 
-            this.findItem.Name = "findItem";
-            this.findItem.ShortcutKeys = System.Windows.Forms.Keys.F12;
-            this.findItem.ShowShortcutKeys = false;
-            this.findItem.Size = new System.Drawing.Size(323, 26);
-            this.findItem.Text = "ワードハイライト(&H)";
-            this.findItem.Click += new System.EventHandler(this.editFindItem_Click);
-            // 
-            // wordToLowerItem
+            this.historyToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.historyClearToolStripMenuItem});
+            this.historyToolStripMenuItem.Name = "historyToolStripMenuItem";
+            this.historyToolStripMenuItem.Text = "&History";
             // 
-            this.wordToLowerItem.Name = "wordToLowerItem";
-            this.wordToLowerItem.Size = new System.Drawing.Size(323, 26);
-            this.wordToLowerItem.Text = "選択範囲を小文字に変換";
-            this.wordToLowerItem.Click += new System.EventHandler(this.WordToLowerItem_Click);
+            // historyClearToolStripMenuItem
             // 
-            // wordToUpperItem
-            // 
-            this.wordToUpperItem.Name = "wordToUpperItem";
-            this.wordToUpperItem.Size = new System.Drawing.Size(323, 26);
-            this.wordToUpperItem.Text = "選択範囲を大文字に変換";
-            this.wordToUpperItem.Click += new System.EventHandler(this.WordToUpperItem_Click);
+            this.historyClearToolStripMenuItem.Name = "historyClearToolStripMenuItem";
+            this.historyClearToolStripMenuItem.Text = "&Clear";
+            this.historyClearToolStripMenuItem.Click += new System.EventHandler(this.historyClearToolStripMenuItem_Click);
             // 
-            // retLineBreakCodeItem
-            // 
-            this.retLineBreakCodeItem.Name = "retLineBreakCodeItem";
-            this.retLineBreakCodeItem.Size = new System.Drawing.Size(323, 26);
-            this.retLineBreakCodeItem.Text = "改行コードを\\nに変換";
-            this.retLineBreakCodeItem.Click += new System.EventHandler(this.RetLineBreakCodeItem_Click);
+            // addressBarToolStripMenuItem
             // 
-            // halfWidthtItem
+            this.addressBarToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.addressClearToolStripMenuItem});
+            this.addressBarToolStripMenuItem.Name = "addressBarToolStripMenuItem";
+            this.addressBarToolStripMenuItem.Text = "&Address Bar";
             // 
-            this.halfWidthtItem.Name = "halfWidthtItem";
-            this.halfWidthtItem.Size = new System.Drawing.Size(323, 26);
-            this.halfWidthtItem.Text = "選択範囲を半角に変換";
-            this.halfWidthtItem.Click += new System.EventHandler(this.HalfWidthtItem_Click);
-            // 
-            // uppperLowwerReverseItem
+            // addressClearToolStripMenuItem
             // 
-            this.uppperLowwerReverseItem.Name = "uppperLowwerReverseItem";
-            this.uppperLowwerReverseItem.Size = new System.Drawing.Size(323, 26);
-            this.uppperLowwerReverseItem.Text = "選択範囲の大小を裏返す";
-            this.uppperLowwerReverseItem.Click += new System.EventHandler(this.UppperLowwerReverseItem_Click);
+            this.addressClearToolStripMenuItem.Name = "addressClearToolStripMenuItem";
+            this.addressClearToolStripMenuItem.Text = "&Clear";
+            this.addressClearToolStripMenuItem.Click += new System.EventHandler(this.addressClearToolStripMenuItem_Click);
             // 
-            // addoutput1FileItem
+            // toolStripSeparator5
             // 
-            this.addoutput1FileItem.Name = "addoutput1FileItem";
-            this.addoutput1FileItem.Size = new System.Drawing.Size(323, 26);
-            this.addoutput1FileItem.Text = "選択文字列をfile.outputに追加";
-            this.addoutput1FileItem.Click += new System.EventHandler(this.Addoutput1FileItem_Click);
-            // 
-            // addDiff1Item
-            // 
-            this.addDiff1Item.Name = "addDiff1Item";
-            this.addDiff1Item.Size = new System.Drawing.Size(323, 26);
-            this.addDiff1Item.Text = "選択文字列をfile.1, file.2 に追加";
-            this.addDiff1Item.Click += new System.EventHandler(this.AddDiff1Item_Click);
-            // 
-            // divLinesItem
-            // 
-            this.divLinesItem.Name = "divLinesItem";
-            this.divLinesItem.Size = new System.Drawing.Size(323, 26);
-            this.divLinesItem.Text = "先頭行から10行ごとに----を挿入";
-            this.divLinesItem.Click += new System.EventHandler(this.DivLinesItem_Click);
-            // 
-            // removeDuplicateLineItem
-            // 
-            this.removeDuplicateLineItem.Name = "removeDuplicateLineItem";
-            this.removeDuplicateLineItem.Size = new System.Drawing.Size(323, 26);
-            this.removeDuplicateLineItem.Text = "重複行を抽出(DIFFツール)";
-            this.removeDuplicateLineItem.Click += new System.EventHandler(this.RemoveDuplicateLineItem_Click);
+            this.toolStripSeparator5.Name = "toolStripSeparator5";
             // 
-            // contextDiffItem
-            // 
-            this.contextDiffItem.Name = "contextDiffItem";
-            this.contextDiffItem.Size = new System.Drawing.Size(323, 26);
-            this.contextDiffItem.Text = "差分ジェネレータ(DIFFツール)";
-            this.contextDiffItem.Click += new System.EventHandler(this.CreateContextDiffItem_Click);
+            // settingsToolStripMenuItem
             // 
-            // goToItem
-            // 
-            this.goToItem.Name = "goToItem";
-            this.goToItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.G)));
-            this.goToItem.ShowShortcutKeys = false;
-            this.goToItem.Size = new System.Drawing.Size(323, 26);
-            this.goToItem.Text = "指定行へジャンプ(&G)";
-            this.goToItem.Click += new System.EventHandler(this.editGoToItem_Click);
-            // 
-            // indentItem1
-            // 
-            this.indentItem1.Name = "indentItem1";
-            this.indentItem1.ShortcutKeys = System.Windows.Forms.Keys.F4;
-            this.indentItem1.ShowShortcutKeys = false;
-            this.indentItem1.Size = new System.Drawing.Size(323, 26);
-            this.indentItem1.Text = "インデント";
-            this.indentItem1.Click += new System.EventHandler(this.IndentItem_Click);
-            // 
-            // runItem
-            // 
-            this.runItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.orlCompileItem,
-            this.exeItem,
-            this.runCurrentFileItem,
-            this.stopItem});
-            this.runItem.Name = "runItem";
-            this.runItem.Size = new System.Drawing.Size(47, 24);
-            this.runItem.Text = "Run";
-            this.runItem.DropDownOpening += new System.EventHandler(this.runItem_DropDownOpening);
-            // 
-            // orlCompileItem
-            // 
-            this.orlCompileItem.Name = "orlCompileItem";
-            this.orlCompileItem.ShortcutKeys = System.Windows.Forms.Keys.F5;
-            this.orlCompileItem.ShowShortcutKeys = false;
-            this.orlCompileItem.Size = new System.Drawing.Size(153, 26);
-            this.orlCompileItem.Text = "Orlando(F5)";
-            this.orlCompileItem.Click += new System.EventHandler(this.RunCompileItem_Click);
-            // 
-            // exeItem
-            // 
-            this.exeItem.Name = "exeItem";
-            this.exeItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F9 | System.Windows.Forms.Keys.Shift)));
-            this.exeItem.ShowShortcutKeys = false;
-            this.exeItem.Size = new System.Drawing.Size(153, 26);
-            this.exeItem.Text = "External(S-F9)";
-            this.exeItem.Click += new System.EventHandler(this.RunCompileItem_Click);
-            // 
-            // runCurrentFileItem
-            // 
-            this.runCurrentFileItem.Name = "runCurrentFileItem";
-            this.runCurrentFileItem.ShortcutKeys = System.Windows.Forms.Keys.F9;
-            this.runCurrentFileItem.ShowShortcutKeys = false;
-            this.runCurrentFileItem.Size = new System.Drawing.Size(153, 26);
-            this.runCurrentFileItem.Text = "Current File";
-            this.runCurrentFileItem.Click += new System.EventHandler(this.RunCurrentFileItem_Click);
-            // 
-            // stopItem
-            // 
-            this.stopItem.Name = "stopItem";
-            this.stopItem.Size = new System.Drawing.Size(153, 26);
-            this.stopItem.Text = "Stop";
-            this.stopItem.Click += new System.EventHandler(this.StopItem_Click);
-            // 
-            // serarchItem
-            // 
-            this.serarchItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.displayKeywordItem,
-            this.toolStripMenuItem3,
-            this.testKeywordItem});
-            this.serarchItem.Name = "serarchItem";
-            this.serarchItem.Size = new System.Drawing.Size(61, 24);
-            this.serarchItem.Text = " Check";
-            // 
-            // displayKeywordItem
-            // 
-            this.displayKeywordItem.Name = "displayKeywordItem";
-            this.displayKeywordItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.T)));
-            this.displayKeywordItem.ShowShortcutKeys = false;
-            this.displayKeywordItem.Size = new System.Drawing.Size(319, 26);
-            this.displayKeywordItem.Text = "表示(&W)";
-            this.displayKeywordItem.Click += new System.EventHandler(this.KeywordListItem_Click);
-            // 
-            // toolStripMenuItem3
-            // 
-            this.toolStripMenuItem3.Name = "toolStripMenuItem3";
-            this.toolStripMenuItem3.Size = new System.Drawing.Size(316, 6);
-            // 
-            // testKeywordItem
-            // 
-            this.testKeywordItem.Name = "testKeywordItem";
-            this.testKeywordItem.ShortcutKeys = System.Windows.Forms.Keys.F8;
-            this.testKeywordItem.ShowShortcutKeys = false;
-            this.testKeywordItem.Size = new System.Drawing.Size(319, 26);
-            this.testKeywordItem.Text = "トグル(&Q)";
-            this.testKeywordItem.Click += new System.EventHandler(this.TestKeywordItem_Click);
-            // 
-            // translateItem
-            // 
-            this.translateItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.embeddedBliowserItem,
-            this.externalBrowserItem,
-            this.dictionaryItem,
-            this.toolStripMenuItemJson,
-            this.toolParse,
-            this.openApplicationFolder});
-            this.translateItem.Name = "translateItem";
-            this.translateItem.Size = new System.Drawing.Size(85, 24);
-            this.translateItem.Text = "外部連携";
-            // 
-            // embeddedBliowserItem
-            // 
-            this.embeddedBliowserItem.Name = "embeddedBliowserItem";
-            this.embeddedBliowserItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F12)));
-            this.embeddedBliowserItem.ShowShortcutKeys = false;
-            this.embeddedBliowserItem.Size = new System.Drawing.Size(242, 26);
-            this.embeddedBliowserItem.Text = "組込型ブラウザ(&W)";
-            this.embeddedBliowserItem.Click += new System.EventHandler(this.WevToolItem_Click);
-            // 
-            // externalBrowserItem
-            // 
-            this.externalBrowserItem.Name = "externalBrowserItem";
-            this.externalBrowserItem.ShortcutKeys = System.Windows.Forms.Keys.F12;
-            this.externalBrowserItem.ShowShortcutKeys = false;
-            this.externalBrowserItem.Size = new System.Drawing.Size(242, 26);
-            this.externalBrowserItem.Text = "外部ブラウザ(&L)";
-            this.externalBrowserItem.Click += new System.EventHandler(this.WebToolLinkItem_Click);
-            // 
-            // dictionaryItem
-            // 
-            this.dictionaryItem.Name = "dictionaryItem";
-            this.dictionaryItem.ShortcutKeys = System.Windows.Forms.Keys.F7;
-            this.dictionaryItem.ShowShortcutKeys = false;
-            this.dictionaryItem.Size = new System.Drawing.Size(242, 26);
-            this.dictionaryItem.Text = "辞書(&D)";
-            this.dictionaryItem.Click += new System.EventHandler(this.dictionaryItem_Click);
-            // 
-            // toolStripMenuItemJson
-            // 
-            this.toolStripMenuItemJson.Name = "toolStripMenuItemJson";
-            this.toolStripMenuItemJson.Size = new System.Drawing.Size(242, 26);
-            this.toolStripMenuItemJson.Text = "JSON（JSON Viewer）";
-            this.toolStripMenuItemJson.Click += new System.EventHandler(this.JsonViewer_Click);
-            // 
-            // toolParse
-            // 
-            this.toolParse.Name = "toolParse";
-            this.toolParse.Size = new System.Drawing.Size(242, 26);
-            this.toolParse.Text = "Parse（Orlando Parser）";
-            this.toolParse.Click += new System.EventHandler(this.TestParse_Click);
-            // 
-            // openApplicationFolder
-            // 
-            this.openApplicationFolder.Name = "openApplicationFolder";
-            this.openApplicationFolder.Size = new System.Drawing.Size(242, 26);
-            this.openApplicationFolder.Text = "Application Folder";
-            this.openApplicationFolder.Click += new System.EventHandler(this.openApplicationFolder_Click);
-            // 
-            // gitPanel
-            // 
-            this.gitPanel.Name = "gitPanel";
-            this.gitPanel.Size = new System.Drawing.Size(46, 24);
-            this.gitPanel.Text = "Git";
-            this.gitPanel.Click += new System.EventHandler(this.gitPanel_Click);
-            // 
-            // fileFlterMenuItem
-            // 
-            this.fileFlterMenuItem.Name = "fileFlterMenuItem";
-            this.fileFlterMenuItem.Size = new System.Drawing.Size(88, 24);
-            this.fileFlterMenuItem.Text = "Filter Setup";
-            this.fileFlterMenuItem.Click += new System.EventHandler(this.FileFlterMenuItem_Click);
-            // 
-            // gitHubItem
-            // 
-            this.gitHubItem.Name = "gitHubItem";
-            this.gitHubItem.Size = new System.Drawing.Size(74, 24);
-            this.gitHubItem.Text = "GitHub";
-            this.gitHubItem.Click += new System.EventHandler(this.toolStripMenuItem4_Click);
-            // 
-            // mainToolStrip
-            // 
-            this.mainToolStrip.ImageScalingSize = new System.Drawing.Size(24, 24);
-            this.mainToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.newToolButton,
-            this.openToolButton,
-            this.saveToolButton,
-            this.grepToolButton,
-            this.cutToolButton,
-            this.copyToolButton,
-            this.pasteToolButton,
-            this.undoToolButton,
-            this.redoToolButton,
-            this.commentToolButton,
-            this.uncommentToolButton,
-            this.indentDecToolButton,
-            this.indentIncToolButton,
-            this.replaceToolButton,
-            this.showError,
-            this.gc,
-            this.themaToolButton,
-            this.toolStripCBFont,
-            this.toolStripTBFontSize});
-            this.mainToolStrip.Location = new System.Drawing.Point(0, 28);
-            this.mainToolStrip.Name = "mainToolStrip";
-            this.mainToolStrip.Padding = new System.Windows.Forms.Padding(0, 0, 3, 0);
-            this.mainToolStrip.Size = new System.Drawing.Size(1579, 31);
-            this.mainToolStrip.TabIndex = 2;
-            this.mainToolStrip.Text = "toolStrip1";
-            this.mainToolStrip.MouseDown += new System.Windows.Forms.MouseEventHandler(this.mainToolStrip_MouseDown);
-            this.mainToolStrip.MouseMove += new System.Windows.Forms.MouseEventHandler(this.mainToolStrip_MouseMove);
-            // 
-            // newToolButton
-            // 
-            this.newToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.newToolButton.Image = global::KWICFinder4.Properties.Resources.add16;
-            this.newToolButton.ImageTransparentColor = System.Drawing.Color.White;
-            this.newToolButton.Name = "newToolButton";
-            this.newToolButton.Size = new System.Drawing.Size(28, 28);
-            this.newToolButton.Text = "&New";
-            this.newToolButton.Click += new System.EventHandler(this.newToolButton_Click);
-            // 
-            // openToolButton
-            // 
-            this.openToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this.openToolButton.IsLink = true;
-            this.openToolButton.Name = "openToolButton";
-            this.openToolButton.Size = new System.Drawing.Size(40, 28);
-            this.openToolButton.Text = "Open";
-            this.openToolButton.Click += new System.EventHandler(this.openToolButton_Click);
-            // 
-            // saveToolButton
-            // 
-            this.saveToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.saveToolButton.Image = global::KWICFinder4.Properties.Resources.save16;
-            this.saveToolButton.Name = "saveToolButton";
-            this.saveToolButton.Size = new System.Drawing.Size(28, 28);
-            this.saveToolButton.Text = "Save";
-            this.saveToolButton.Click += new System.EventHandler(this.saveToolButton_Click);
-            // 
-            // grepToolButton
-            // 
-            this.grepToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.grepToolButton.Image = global::KWICFinder4.Properties.Resources.search16;
-            this.grepToolButton.ImageTransparentColor = System.Drawing.Color.White;
-            this.grepToolButton.Name = "grepToolButton";
-            this.grepToolButton.Size = new System.Drawing.Size(28, 28);
-            this.grepToolButton.Text = "Search";
-            this.grepToolButton.Click += new System.EventHandler(this.grepToolButton_Click);
-            // 
-            // cutToolButton
-            // 
-            this.cutToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.cutToolButton.Enabled = false;
-            this.cutToolButton.Image = global::KWICFinder4.Properties.Resources.cut16;
-            this.cutToolButton.Name = "cutToolButton";
-            this.cutToolButton.Size = new System.Drawing.Size(28, 28);
-            this.cutToolButton.Text = "Cut";
-            this.cutToolButton.Click += new System.EventHandler(this.cutToolButton_Click);
-            // 
-            // copyToolButton
-            // 
-            this.copyToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.copyToolButton.Enabled = false;
-            this.copyToolButton.Image = global::KWICFinder4.Properties.Resources.copy16;
-            this.copyToolButton.Name = "copyToolButton";
-            this.copyToolButton.Size = new System.Drawing.Size(28, 28);
-            this.copyToolButton.Text = "Copy";
-            this.copyToolButton.Click += new System.EventHandler(this.copyToolButton_Click);
-            // 
-            // pasteToolButton
-            // 
-            this.pasteToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.pasteToolButton.Enabled = false;
-            this.pasteToolButton.Image = global::KWICFinder4.Properties.Resources.paste16;
-            this.pasteToolButton.Name = "pasteToolButton";
-            this.pasteToolButton.Size = new System.Drawing.Size(28, 28);
-            this.pasteToolButton.Text = "Paste";
-            this.pasteToolButton.Click += new System.EventHandler(this.pasteToolButton_Click);
-            // 
-            // undoToolButton
-            // 
-            this.undoToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.undoToolButton.Image = global::KWICFinder4.Properties.Resources.undo16;
-            this.undoToolButton.Name = "undoToolButton";
-            this.undoToolButton.Size = new System.Drawing.Size(28, 28);
-            this.undoToolButton.Text = "Undo";
-            this.undoToolButton.Visible = false;
-            this.undoToolButton.Click += new System.EventHandler(this.editUndoItem_Click);
-            // 
-            // redoToolButton
-            // 
-            this.redoToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.redoToolButton.Image = global::KWICFinder4.Properties.Resources.redo16;
-            this.redoToolButton.Name = "redoToolButton";
-            this.redoToolButton.Size = new System.Drawing.Size(28, 28);
-            this.redoToolButton.Text = "Redo";
-            this.redoToolButton.Visible = false;
-            this.redoToolButton.Click += new System.EventHandler(this.editRedoItem_Click);
-            // 
-            // commentToolButton
-            // 
-            this.commentToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.commentToolButton.Image = global::KWICFinder4.Properties.Resources.comment22;
-            this.commentToolButton.Name = "commentToolButton";
-            this.commentToolButton.Size = new System.Drawing.Size(28, 28);
-            this.commentToolButton.Text = "コメントにする(& V)";
-            this.commentToolButton.Click += new System.EventHandler(this.editCommentItem_Click);
-            // 
-            // uncommentToolButton
-            // 
-            this.uncommentToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.uncommentToolButton.Image = global::KWICFinder4.Properties.Resources.uncomment22;
-            this.uncommentToolButton.Name = "uncommentToolButton";
-            this.uncommentToolButton.Size = new System.Drawing.Size(28, 28);
-            this.uncommentToolButton.Text = "アンコメント(&X)";
-            this.uncommentToolButton.Click += new System.EventHandler(this.editUncommentItem_Click);
-            // 
-            // indentDecToolButton
-            // 
-            this.indentDecToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.indentDecToolButton.Image = global::KWICFinder4.Properties.Resources.indentDec16;
-            this.indentDecToolButton.Name = "indentDecToolButton";
-            this.indentDecToolButton.Size = new System.Drawing.Size(28, 28);
-            this.indentDecToolButton.Text = "&Indent(Decrease)";
-            this.indentDecToolButton.Click += new System.EventHandler(this.indentDecToolButton_Click);
-            // 
-            // indentIncToolButton
-            // 
-            this.indentIncToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.indentIncToolButton.Image = global::KWICFinder4.Properties.Resources.indentInc16;
-            this.indentIncToolButton.Name = "indentIncToolButton";
-            this.indentIncToolButton.Size = new System.Drawing.Size(28, 28);
-            this.indentIncToolButton.Text = "indent Increase";
-            this.indentIncToolButton.Click += new System.EventHandler(this.indentIncToolButton_Click);
-            // 
-            // replaceToolButton
-            // 
-            this.replaceToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.replaceToolButton.Image = global::KWICFinder4.Properties.Resources.replace16;
-            this.replaceToolButton.Name = "replaceToolButton";
-            this.replaceToolButton.Size = new System.Drawing.Size(28, 28);
-            this.replaceToolButton.Text = "&Search and Replace";
-            this.replaceToolButton.Click += new System.EventHandler(this.replaceToolButton_Click);
-            // 
-            // showError
-            // 
-            this.showError.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.showError.Image = global::KWICFinder4.Properties.Resources.cross;
-            this.showError.Name = "showError";
-            this.showError.Size = new System.Drawing.Size(28, 28);
-            this.showError.Text = "toolStripButton1";
-            this.showError.Click += new System.EventHandler(this.showError_Click);
-            // 
-            // gc
-            // 
-            this.gc.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.gc.Image = ((System.Drawing.Image)(resources.GetObject("gc.Image")));
-            this.gc.Name = "gc";
-            this.gc.Size = new System.Drawing.Size(28, 28);
-            this.gc.Text = "toolStripButton1";
-            this.gc.Click += new System.EventHandler(this.toolStripButton1_Click);
-            // 
-            // themaToolButton
-            // 
-            this.themaToolButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this.themaToolButton.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.vS2005ToolStripMenuItem,
-            this.visualStudio2013BlueToolStripMenuItem,
-            this.visualStudio2013DarkToolStripMenuItem,
-            this.visualStudio2013LightToolStripMenuItem});
-            this.themaToolButton.Image = global::KWICFinder4.Properties.Resources.startpage16;
-            this.themaToolButton.ImageTransparentColor = System.Drawing.Color.White;
-            this.themaToolButton.Name = "themaToolButton";
-            this.themaToolButton.Size = new System.Drawing.Size(90, 28);
-            this.themaToolButton.Text = "DockPanel";
-            this.themaToolButton.ToolTipText = "DockPanel";
-            this.themaToolButton.Visible = false;
-            // 
-            // vS2005ToolStripMenuItem
-            // 
-            this.vS2005ToolStripMenuItem.Name = "vS2005ToolStripMenuItem";
-            this.vS2005ToolStripMenuItem.Size = new System.Drawing.Size(211, 26);
-            this.vS2005ToolStripMenuItem.Text = "VS2005";
-            this.vS2005ToolStripMenuItem.Click += new System.EventHandler(this.vS2005ToolStripMenuItem_Click);
-            // 
-            // visualStudio2013BlueToolStripMenuItem
-            // 
-            this.visualStudio2013BlueToolStripMenuItem.Name = "visualStudio2013BlueToolStripMenuItem";
-            this.visualStudio2013BlueToolStripMenuItem.Size = new System.Drawing.Size(211, 26);
-            this.visualStudio2013BlueToolStripMenuItem.Text = "VisualStudio2013Blue";
-            this.visualStudio2013BlueToolStripMenuItem.Click += new System.EventHandler(this.visualStudio2013BlueToolStripMenuItem_Click);
-            // 
-            // visualStudio2013DarkToolStripMenuItem
-            // 
-            this.visualStudio2013DarkToolStripMenuItem.Name = "visualStudio2013DarkToolStripMenuItem";
-            this.visualStudio2013DarkToolStripMenuItem.Size = new System.Drawing.Size(211, 26);
-            this.visualStudio2013DarkToolStripMenuItem.Text = "VisualStudio2013Dark";
-            this.visualStudio2013DarkToolStripMenuItem.Click += new System.EventHandler(this.visualStudio2013DarkToolStripMenuItem_Click);
-            // 
-            // visualStudio2013LightToolStripMenuItem
-            // 
-            this.visualStudio2013LightToolStripMenuItem.Name = "visualStudio2013LightToolStripMenuItem";
-            this.visualStudio2013LightToolStripMenuItem.Size = new System.Drawing.Size(211, 26);
-            this.visualStudio2013LightToolStripMenuItem.Text = "VisualStudio2013Light";
-            this.visualStudio2013LightToolStripMenuItem.Click += new System.EventHandler(this.visualStudio2013LightToolStripMenuItem_Click);
-            // 
-            // toolStripCBFont
-            // 
-            this.toolStripCBFont.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.SuggestAppend;
-            this.toolStripCBFont.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.ListItems;
-            this.toolStripCBFont.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.toolStripCBFont.Name = "toolStripCBFont";
-            this.toolStripCBFont.Size = new System.Drawing.Size(250, 31);
-            this.toolStripCBFont.ComboBox.SelectedIndexChanged += this.toolStripFont_SelectedIndexChanged;
-
-            // 
-            // toolStripTBFontSize
-            // 
-            this.toolStripTBFontSize.Name = "toolStripTBFontSize";
-            this.toolStripTBFontSize.Size = new System.Drawing.Size(45, 31);
-
-            this.toolStripTBFontSize.KeyDown += this.toolStripTBFontSize_KeyDown;
-            // 
-            // pnlGrep
-            // 
-            this.pnlGrep.Location = new System.Drawing.Point(0, 0);
-            this.pnlGrep.Name = "pnlGrep";
-            this.pnlGrep.Padding = new System.Windows.Forms.Padding(6);
-            this.pnlGrep.Size = new System.Drawing.Size(300, 500);
-            this.pnlGrep.TabIndex = 4;
-            // 
-            // statusStrip
-            // 
-            this.statusStrip.ImageScalingSize = new System.Drawing.Size(24, 24);
-            this.statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.stsSentenceCount,
-            this.stsWordCount,
-            this.stsLineCount,
-            this.stsCharCount});
-            this.statusStrip.Location = new System.Drawing.Point(0, 728);
-            this.statusStrip.Name = "statusStrip";
-            this.statusStrip.Padding = new System.Windows.Forms.Padding(1, 0, 22, 0);
-            this.statusStrip.Size = new System.Drawing.Size(1579, 27);
-            this.statusStrip.TabIndex = 3;
-            // 
-            // stsSentenceCount
-            // 
-            this.stsSentenceCount.AutoSize = false;
-            this.stsSentenceCount.AutoToolTip = true;
-            this.stsSentenceCount.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.stsSentenceCount.Name = "stsSentenceCount";
-            this.stsSentenceCount.Size = new System.Drawing.Size(250, 22);
-            this.stsSentenceCount.Text = "Sentence:0";
-            this.stsSentenceCount.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            // 
-            // stsWordCount
-            // 
-            this.stsWordCount.AutoSize = false;
-            this.stsWordCount.AutoToolTip = true;
-            this.stsWordCount.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.stsWordCount.Name = "stsWordCount";
-            this.stsWordCount.Size = new System.Drawing.Size(140, 22);
-            this.stsWordCount.Text = "Word:0";
-            this.stsWordCount.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            // 
-            // stsLineCount
-            // 
-            this.stsLineCount.AutoSize = false;
-            this.stsLineCount.AutoToolTip = true;
-            this.stsLineCount.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.stsLineCount.Name = "stsLineCount";
-            this.stsLineCount.Size = new System.Drawing.Size(140, 22);
-            this.stsLineCount.Text = "Line:0";
-            this.stsLineCount.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            // 
-            // stsCharCount
-            // 
-            this.stsCharCount.AutoSize = false;
-            this.stsCharCount.AutoToolTip = true;
-            this.stsCharCount.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.stsCharCount.Name = "stsCharCount";
-            this.stsCharCount.Size = new System.Drawing.Size(140, 22);
-            this.stsCharCount.Text = "文字:0";
-            this.stsCharCount.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.stsCharCount.Click += new System.EventHandler(this.stsCharCount_Click);
+            this.settingsToolStripMenuItem.Name = "settingsToolStripMenuItem";
+            this.settingsToolStripMenuItem.Text = "Se&ttings...";
+            this.settingsToolStripMenuItem.Click += new System.EventHandler(this.settingsToolStripMenuItem_Click);
+            // 
+            // viewToolStripMenuItem
+            // 
+            this.viewToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.consoleToolStripMenuItem,
+            this.explorerToolStripMenuItem,
+            this.searchToolStripMenuItem1,
+            this.toolStripSeparator7,
+            this.resetToolStripMenuItem});
+            this.viewToolStripMenuItem.Name = "viewToolStripMenuItem";
+            this.viewToolStripMenuItem.Text = "&View";
+            this.viewToolStripMenuItem.DropDownOpening += new System.EventHandler(this.viewToolStripMenuItem_DropDownOpening);
+            // 
+            // consoleToolStripMenuItem
+            // 
+            this.consoleToolStripMenuItem.Name = "consoleToolStripMenuItem";
+            this.consoleToolStripMenuItem.Text = "&Console";
+            this.consoleToolStripMenuItem.Click += new System.EventHandler(this.consoleToolStripMenuItem_Click);
+            // 
+            // explorerToolStripMenuItem
+            // 
+            this.explorerToolStripMenuItem.Name = "explorerToolStripMenuItem";
+            this.explorerToolStripMenuItem.Text = "&Explorer";
+            this.explorerToolStripMenuItem.Click += new System.EventHandler(this.explorerToolStripMenuItem_Click);
+            // 
+            // searchToolStripMenuItem1
+            // 
+            this.searchToolStripMenuItem1.Name = "searchToolStripMenuItem1";
+            this.searchToolStripMenuItem1.Text = "&Search";
+            this.searchToolStripMenuItem1.Click += new System.EventHandler(this.searchToolStripMenuItem1_Click);
+            // 
+            // toolStripSeparator7
+            // 
+            this.toolStripSeparator7.Name = "toolStripSeparator7";
+            // 
+            // resetToolStripMenuItem
+            // 
+            this.resetToolStripMenuItem.Name = "resetToolStripMenuItem";
+            this.resetToolStripMenuItem.Text = "&Reset Layout";
+            this.resetToolStripMenuItem.Click += new System.EventHandler(this.resetToolStripMenuItem_Click);
+            // 
+            // helpToolStripMenuItem
+            // 
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.helpToolStripMenuItem1,
+            this.toolStripSeparator8,
+            this.aboutKWICFinderToolStripMenuItem});
+            this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+            this.helpToolStripMenuItem.Text = "&Help";
+            // 
+            // helpToolStripMenuItem1
+            // 
+            this.helpToolStripMenuItem1.Name = "helpToolStripMenuItem1";
+            this.helpToolStripMenuItem1.Text = "&Help";
+            this.helpToolStripMenuItem1.Click += new System.EventHandler(this.helpToolStripMenuItem1_Click);
+            // 
+            // toolStripSeparator8
+            // 
+            this.toolStripSeparator8.Name = "toolStripSeparator8";
+            // 
+            // aboutKWICFinderToolStripMenuItem
+            // 
+            this.aboutKWICFinderToolStripMenuItem.Name = "aboutKWICFinderToolStripMenuItem";
+            this.aboutKWICFinderToolStripMenuItem.Text = "&About KWICFinder...";
+            this.aboutKWICFinderToolStripMenuItem.Click += new System.EventHandler(this.aboutKWICFinderToolStripMenuItem_Click);
+            // 
+            // settingsToolStripButton
+            // 
+            this.settingsToolStripButton.Name = "settingsToolStripButton";
+            this.settingsToolStripButton.Text = "Settings";
+            this.settingsToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.settingsToolStripButton.Click += new System.EventHandler(this.settingsToolStripButton_Click);
+            // 
+            // toolStripSeparator1
+            // 
+            this.toolStripSeparator1.Name = "toolStripSeparator1";
+            // 
+            // goBackToolStripButton
+            // 
+            this.goBackToolStripButton.Name = "goBackToolStripButton";
+            this.goBackToolStripButton.Text = "Back";
+            this.goBackToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.goBackToolStripButton.Click += new System.EventHandler(this.goBackToolStripButton_Click);
+            // 
+            // goForwardToolStripButton
+            // 
+            this.goForwardToolStripButton.Name = "goForwardToolStripButton";
+            this.goForwardToolStripButton.Text = "Forward";
+            this.goForwardToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.goForwardToolStripButton.Click += new System.EventHandler(this.goForwardToolStripButton_Click);
+            // 
+            // toolStripSeparator2
+            // 
+            this.toolStripSeparator2.Name = "toolStripSeparator2";
+            // 
+            // printToolStripButton
+            // 
+            this.printToolStripButton.Name = "printToolStripButton";
+            this.printToolStripButton.Text = "Print";
+            this.printToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.printToolStripButton.Click += new System.EventHandler(this.printToolStripButton_Click);
+            // 
+            // previewToolStripButton
+            // 
+            this.previewToolStripButton.Name = "previewToolStripButton";
+            this.previewToolStripButton.Text = "Preview";
+            this.previewToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.previewToolStripButton.Click += new System.EventHandler(this.previewToolStripButton_Click);
+            // 
+            // searchToolStripComboBox
+            // 
+            this.searchToolStripComboBox.Name = "searchToolStripComboBox";
+            this.searchToolStripComboBox.Size = new System.Drawing.Size(200, 25);
+            this.searchToolStripComboBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.searchToolStripComboBox_KeyDown);
+            // 
+            // searchToolStripButton
+            // 
+            this.searchToolStripButton.Name = "searchToolStripButton";
+            this.searchToolStripButton.Text = "Search";
+            this.searchToolStripButton.Image = new System.Drawing.Bitmap(16, 16);
+            this.searchToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.ImageAndText;
+            this.searchToolStripButton.Click += new System.EventHandler(this.searchToolStripButton_Click);
+            // 
+            // stopToolStripButton
+            // 
+            this.stopToolStripButton.Name = "stopToolStripButton";
+            this.stopToolStripButton.Text = "Stop";
+            this.stopToolStripButton.Image = new System.Drawing.Bitmap(16, 16);
+            this.stopToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.ImageAndText;
+            this.stopToolStripButton.Click += new System.EventHandler(this.stopToolStripButton_Click);
+            // 
+            // toolStripSeparator3
+            // 
+            this.toolStripSeparator3.Name = "toolStripSeparator3";
+            // 
+            // pathToolStripComboBox
+            // 
+            this.pathToolStripComboBox.Name = "pathToolStripComboBox";
+            this.pathToolStripComboBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.pathToolStripComboBox_KeyDown);
+            this.pathToolStripComboBox.SelectedIndexChanged += new System.EventHandler(this.pathToolStripComboBox_SelectedIndexChanged);
+            // 
+            // upToolStripButton
+            // 
+            this.upToolStripButton.Name = "upToolStripButton";
+            this.upToolStripButton.Text = "Up";
+            this.upToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.upToolStripButton.Click += new System.EventHandler(this.upToolStripButton_Click);
+            // 
+            // refreshToolStripButton
+            // 
+            this.refreshToolStripButton.Name = "refreshToolStripButton";
+            this.refreshToolStripButton.Text = "Refresh";
+            this.refreshToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.refreshToolStripButton.Click += new System.EventHandler(this.refreshToolStripButton_Click);
+            // 
+            // toolStripDropDownButton1
+            // 
+            this.toolStripDropDownButton1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.listToolStripMenuItem1,
+            this.detailsToolStripMenuItem,
+            this.largeIconToolStripMenuItem,
+            this.smallIconToolStripMenuItem});
+            this.toolStripDropDownButton1.Name = "toolStripDropDownButton1";
+            this.toolStripDropDownButton1.Text = "View";
+            // 
+            // listToolStripMenuItem1
+            // 
+            this.listToolStripMenuItem1.Name = "listToolStripMenuItem1";
+            this.listToolStripMenuItem1.Text = "&List";
+            this.listToolStripMenuItem1.Click += new System.EventHandler(this.listToolStripMenuItem1_Click);
+            // 
+            // detailsToolStripMenuItem
+            // 
+            this.detailsToolStripMenuItem.Name = "detailsToolStripMenuItem";
+            this.detailsToolStripMenuItem.Text = "&Details";
+            this.detailsToolStripMenuItem.Click += new System.EventHandler(this.detailsToolStripMenuItem_Click);
+            // 
+            // largeIconToolStripMenuItem
+            // 
+            this.largeIconToolStripMenuItem.Name = "largeIconToolStripMenuItem";
+            this.largeIconToolStripMenuItem.Text = "L&arge Icons";
+            this.largeIconToolStripMenuItem.Click += new System.EventHandler(this.largeIconToolStripMenuItem_Click);
+            // 
+            // smallIconToolStripMenuItem
+            // 
+            this.smallIconToolStripMenuItem.Name = "smallIconToolStripMenuItem";
+            this.smallIconToolStripMenuItem.Text = "&Small Icons";
+            this.smallIconToolStripMenuItem.Click += new System.EventHandler(this.smallIconToolStripMenuItem_Click);
+            // 
+            // toolStripStatusLabel1
+            // 
+            this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
+            this.toolStripStatusLabel1.Text = "";
+            this.toolStripStatusLabel1.Spring = true;
+            // 
+            // toolStripStatusLabel4
+            // 
+            this.toolStripStatusLabel4.Name = "toolStripStatusLabel4";
+            this.toolStripStatusLabel4.Text = "";
+            // 
+            // toolStripDropDownButton2
+            // 
+            this.toolStripDropDownButton2.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.uTF16ToolStripMenuItem2,
+            this.uTF8ToolStripMenuItem2,
+            this.shiftJISToolStripMenuItem2,
+            this.eUCJPToolStripMenuItem2,
+            this.iso2022jpToolStripMenuItem2,
+            this.aSCIIToolStripMenuItem2,
+            this.gb2312ToolStripMenuItem2,
+            this.big5ToolStripMenuItem2,
+            this.ksc56011987ToolStripMenuItem2});
+            this.toolStripDropDownButton2.Name = "toolStripDropDownButton2";
+            this.toolStripDropDownButton2.Text = "";
+            this.toolStripDropDownButton2.Click += new System.EventHandler(this.toolStripDropDownButton2_Click);
+            this.toolStripDropDownButton2.DropDownOpening += new System.EventHandler(this.toolStripDropDownButton2_DropDownOpening);
+            // 
+            // uTF16ToolStripMenuItem2
+            // 
+            this.uTF16ToolStripMenuItem2.Name = "uTF16ToolStripMenuItem2";
+            this.uTF16ToolStripMenuItem2.Text = "UTF-16";
+            this.uTF16ToolStripMenuItem2.Click += new System.EventHandler(this.uTF16ToolStripMenuItem2_Click);
+            // 
+            // uTF8ToolStripMenuItem2
+            // 
+            this.uTF8ToolStripMenuItem2.Name = "uTF8ToolStripMenuItem2";
+            this.uTF8ToolStripMenuItem2.Text = "UTF-8";
+            this.uTF8ToolStripMenuItem2.Click += new System.EventHandler(this.uTF8ToolStripMenuItem2_Click);
+            // 
+            // shiftJISToolStripMenuItem2
+            // 
+            this.shiftJISToolStripMenuItem2.Name = "shiftJISToolStripMenuItem2";
+            this.shiftJISToolStripMenuItem2.Text = "Shift_JIS";
+            this.shiftJISToolStripMenuItem2.Click += new System.EventHandler(this.shiftJISToolStripMenuItem2_Click);
+            // 
+            // eUCJPToolStripMenuItem2
+            // 
+            this.eUCJPToolStripMenuItem2.Name = "eUCJPToolStripMenuItem2";
+            this.eUCJPToolStripMenuItem2.Text = "EUC-JP";
+            this.eUCJPToolStripMenuItem2.Click += new System.EventHandler(this.eUCJPToolStripMenuItem2_Click);
+            // 
+            // iso2022jpToolStripMenuItem2
+            // 
+            this.iso2022jpToolStripMenuItem2.Name = "iso2022jpToolStripMenuItem2";
+            this.iso2022jpToolStripMenuItem2.Text = "ISO-2022-JP";
+            this.iso2022jpToolStripMenuItem2.Click += new System.EventHandler(this.iso2022jpToolStripMenuItem2_Click);
+            // 
+            // aSCIIToolStripMenuItem2
+            // 
+            this.aSCIIToolStripMenuItem2.Name = "aSCIIToolStripMenuItem2";
+            this.aSCIIToolStripMenuItem2.Text = "ASCII";
+            this.aSCIIToolStripMenuItem2.Click += new System.EventHandler(this.aSCIIToolStripMenuItem2_Click);
+            // 
+            // gb2312ToolStripMenuItem2
+            // 
+            this.gb2312ToolStripMenuItem2.Name = "gb2312ToolStripMenuItem2";
+            this.gb2312ToolStripMenuItem2.Text = "GB2312";
+            this.gb2312ToolStripMenuItem2.Click += new System.EventHandler(this.gb2312ToolStripMenuItem2_Click);
+            // 
+            // big5ToolStripMenuItem2
+            // 
+            this.big5ToolStripMenuItem2.Name = "big5ToolStripMenuItem2";
+            this.big5ToolStripMenuItem2.Text = "Big5";
+            this.big5ToolStripMenuItem2.Click += new System.EventHandler(this.big5ToolStripMenuItem2_Click);
+            // 
+            // ksc56011987ToolStripMenuItem2
+            // 
+            this.ksc56011987ToolStripMenuItem2.Name = "ksc56011987ToolStripMenuItem2";
+            this.ksc56011987ToolStripMenuItem2.Text = "KS C 5601-1987";
+            this.ksc56011987ToolStripMenuItem2.Click += new System.EventHandler(this.ksc56011987ToolStripMenuItem2_Click);
+            // 
+            // toolStripDropDownButton3
+            // 
+            this.toolStripDropDownButton3.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.readOnlyToolStripMenuItem,
+            this.editableToolStripMenuItem});
+            this.toolStripDropDownButton3.Name = "toolStripDropDownButton3";
+            this.toolStripDropDownButton3.Text = "";
+            this.toolStripDropDownButton3.Click += new System.EventHandler(this.toolStripDropDownButton3_Click);
+            this.toolStripDropDownButton3.DropDownOpening += new System.EventHandler(this.toolStripDropDownButton3_DropDownOpening);
+            // 
+            // readOnlyToolStripMenuItem
+            // 
+            this.readOnlyToolStripMenuItem.Name = "readOnlyToolStripMenuItem";
+            this.readOnlyToolStripMenuItem.Text = "Read Only";
+            this.readOnlyToolStripMenuItem.Click += new System.EventHandler(this.readOnlyToolStripMenuItem_Click);
+            // 
+            // editableToolStripMenuItem
+            // 
+            this.editableToolStripMenuItem.Name = "editableToolStripMenuItem";
+            this.editableToolStripMenuItem.Text = "Editable";
+            this.editableToolStripMenuItem.Click += new System.EventHandler(this.editableToolStripMenuItem_Click);
+            // 
+            // dockPanel1
+            // 
+            this.dockPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dockPanel1.Name = "dockPanel1";
+            this.dockPanel1.ActiveContentChanged += new System.EventHandler(this.dockPanel1_ActiveContentChanged);
             // 
             // Form1
             // 
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
-            this.ClientSize = new System.Drawing.Size(1579, 755);
-            this.Controls.Add(this.pnlGrep);
-            this.Controls.Add(this.statusStrip);
-            this.Controls.Add(this.mainToolStrip);
-            this.Controls.Add(this.mainMenu);
-            this.IsMdiContainer = true;
-            this.Margin = new System.Windows.Forms.Padding(2);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1000, 700);
+            this.Controls.Add(this.dockPanel1);
+            this.Controls.Add(this.statusStrip1);
+            this.Controls.Add(this.toolStrip2);
+            this.Controls.Add(this.toolStrip1);
+            this.Controls.Add(this.menuStrip1);
+            this.MainMenuStrip = this.menuStrip1;
             this.Name = "Form1";
-            this.ShowInTaskbar = false;
-            this.Text = "KWIC";
-            this.mainMenu.ResumeLayout(false);
-            this.mainMenu.PerformLayout();
-            this.mainToolStrip.ResumeLayout(false);
-            this.mainToolStrip.PerformLayout();
-            this.statusStrip.ResumeLayout(false);
-            this.statusStrip.PerformLayout();
+            this.Text = "KWICFinder4";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            this.Load += new System.EventHandler(this.Form1_Load);
+            this.menuStrip1.ResumeLayout(false);
+            this.menuStrip1.PerformLayout();
+            this.toolStrip1.ResumeLayout(false);
+            this.toolStrip1.PerformLayout();
+            this.toolStrip2.ResumeLayout(false);
+            this.toolStrip2.PerformLayout();
+            this.statusStrip1.ResumeLayout(false);
+            this.statusStrip1.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
-            this.mainToolStrip.KeyDown += new System.Windows.Forms.KeyEventHandler(this.MainToolStrip_KeyDown);
-            this.mainToolStrip.PreviewKeyDown += Form1_PreviewKeyDown;
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseDown);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Form1_KeyDown);
-            this.KeyPreview = true;
         }
 
         #endregion
-
-        private System.Windows.Forms.MenuStrip mainMenu;
-        private System.Windows.Forms.ToolStrip mainToolStrip;
-        private System.Windows.Forms.ToolStripMenuItem fileItem;
-        private System.Windows.Forms.ToolStripMenuItem openFileItem;
-        private System.Windows.Forms.ToolStripMenuItem openFolderItem;
-        private System.Windows.Forms.ToolStripMenuItem finishItem;
-        private System.Windows.Forms.ToolStripMenuItem serarchItem;
-        private System.Windows.Forms.ToolStripMenuItem editItem;
-        private System.Windows.Forms.StatusStrip statusStrip;
-        private System.Windows.Forms.ToolStripMenuItem runItem;
-        private System.Windows.Forms.ToolStripMenuItem orlCompileItem;
-        private System.Windows.Forms.ToolStripMenuItem exeItem;
-        private System.Windows.Forms.ToolStripMenuItem addFileItem;
-        private System.Windows.Forms.ToolStripMenuItem addFolderItem;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
-        private System.Windows.Forms.ToolStripMenuItem saveGrepItem;
-        private System.Windows.Forms.ToolStripMenuItem runCurrentFileItem;
-        private System.Windows.Forms.ToolStripMenuItem stopItem;
-        private System.Windows.Forms.ToolStripMenuItem clearTabGrepItem;
-        private System.Windows.Forms.ToolStripMenuItem clearAllGrepItem;
-        private System.Windows.Forms.ToolStripMenuItem cutItem;
-        private System.Windows.Forms.ToolStripMenuItem copyItem;
-        private System.Windows.Forms.ToolStripMenuItem clearItem;
-        private System.Windows.Forms.ToolStripMenuItem pasteItem;
-        private System.Windows.Forms.ToolStripMenuItem findMatchBraceItem;
-        private System.Windows.Forms.ToolStripMenuItem markItem;
-        private System.Windows.Forms.ToolStripMenuItem findItem;
-        private System.Windows.Forms.ToolStripMenuItem markAllItem;
-        private System.Windows.Forms.ToolStripMenuItem goToItem;
-        private System.Windows.Forms.ToolStripMenuItem addoutput1FileItem;
-        private System.Windows.Forms.ToolStripMenuItem commentItem;
-        private System.Windows.Forms.ToolStripMenuItem uncommentItem;
-        private System.Windows.Forms.ToolStripMenuItem indentItem1;
-        private System.Windows.Forms.ToolStripButton newToolButton;
-        private System.Windows.Forms.ToolStripLabel openToolButton;
-        private System.Windows.Forms.ToolStripButton saveToolButton;
-        private System.Windows.Forms.ToolStripButton grepToolButton;
-        private System.Windows.Forms.ToolStripButton cutToolButton;
-        private System.Windows.Forms.ToolStripButton copyToolButton;
-        private System.Windows.Forms.ToolStripButton pasteToolButton;
-        private System.Windows.Forms.ToolStripButton undoToolButton;
-        private System.Windows.Forms.ToolStripButton redoToolButton;
-        private System.Windows.Forms.ToolStripButton commentToolButton;
-        private System.Windows.Forms.ToolStripButton uncommentToolButton;
-        private System.Windows.Forms.ToolStripButton indentDecToolButton;
-        private System.Windows.Forms.ToolStripButton indentIncToolButton;
-        private System.Windows.Forms.ToolStripButton replaceToolButton;
-        private System.Windows.Forms.ToolStripButton showError;
-        private System.Windows.Forms.ToolStripButton gc;
-        private System.Windows.Forms.ToolStripDropDownButton themaToolButton;
-        private System.Windows.Forms.ToolStripMenuItem vS2005ToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem visualStudio2013DarkToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem visualStudio2013LightToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem visualStudio2013BlueToolStripMenuItem;
-        private System.Windows.Forms.ToolStripComboBox toolStripCBFont;
-        private System.Windows.Forms.ToolStripTextBox toolStripTBFontSize;
-        private System.Windows.Forms.ToolStripMenuItem displayKeywordItem;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuItem3;
-        private System.Windows.Forms.ToolStripMenuItem testKeywordItem;
-        private WeifenLuo.WinFormsUI.Docking.DockPanel pnlGrep;
-        private System.Windows.Forms.ToolStripMenuItem xmlItem;
-        private System.Windows.Forms.ToolStripMenuItem loadXmlItem;
-        private System.Windows.Forms.ToolStripMenuItem saveXmlItem;
-        private System.Windows.Forms.ToolStripMenuItem spellItem;
-        private System.Windows.Forms.ToolStripMenuItem removeDuplicateLineItem;
-        private System.Windows.Forms.ToolStripMenuItem translateItem;
-        private System.Windows.Forms.ToolStripMenuItem embeddedBliowserItem;
-        private System.Windows.Forms.ToolStripMenuItem externalBrowserItem;
-        private System.Windows.Forms.ToolStripMenuItem dictionaryItem;
-        private System.Windows.Forms.ToolStripMenuItem openApplicationFolder;
-        private System.Windows.Forms.ToolStripMenuItem wordToLowerItem;
-        private System.Windows.Forms.ToolStripMenuItem wordToUpperItem;
-        private System.Windows.Forms.ToolStripMenuItem retLineBreakCodeItem;
-        private System.Windows.Forms.ToolStripMenuItem halfWidthtItem;
-        private System.Windows.Forms.ToolStripMenuItem uppperLowwerReverseItem;
-        private System.Windows.Forms.ToolStripMenuItem divLinesItem;
-        private System.Windows.Forms.ToolStripMenuItem addDiff1Item;
-        private System.Windows.Forms.ToolStripMenuItem contextDiffItem;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemJson;
-        private System.Windows.Forms.ToolStripMenuItem gitPanel;
-        private System.Windows.Forms.ToolStripMenuItem toolParse;
-        private System.Windows.Forms.ToolStripMenuItem fileFlterMenuItem;
-        private System.Windows.Forms.ToolStripLabel id;
-        private System.Windows.Forms.ToolStripMenuItem exportItem;
-        private System.Windows.Forms.ToolStripMenuItem grepItem;
-        private System.Windows.Forms.ToolStripMenuItem grepResultItem;
-        private System.Windows.Forms.ToolStripMenuItem gitHubItem;
-        private System.Windows.Forms.ToolStripMenuItem kwicItem;
-        private System.Windows.Forms.ToolStripMenuItem tagItem;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuItem2;
-        private System.Windows.Forms.ToolStripMenuItem saveFileListItem;
-        private System.Windows.Forms.ToolStripStatusLabel stsSentenceCount;
-        private System.Windows.Forms.ToolStripStatusLabel stsCharCount;
-        private System.Windows.Forms.ToolStripStatusLabel stsWordCount;
-        private System.Windows.Forms.ToolStripStatusLabel stsLineCount;
     }
 }

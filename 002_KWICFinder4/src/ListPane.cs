@@ -248,6 +248,7 @@ namespace KWICFinder4
                     if (upDir.Length > 0) upDir += @"\";
                     upDir += arrDir[i];
                 }
+                if (upDir.Length == 0 && m_currentRoot.StartsWith("/")) upDir = Path.GetDirectoryName(m_currentRoot) ?? "";
                 // A path with no separator has no parent, so nothing changes.
                 if (upDir.Length == 0) return;
                 // At a drive root such as "C:\", the split yields "C:" and "", so the parent comes

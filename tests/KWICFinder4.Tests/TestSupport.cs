@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using WeifenLuo.WinFormsUI.Docking;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace KWICFinder4.Tests
+{
+    /// <summary>
+    /// Starts the program's main window as Program.Main does, and reaches its parts.
+    /// </summary>
+    static class App
+    {
+        public static Form1 Start(params string[] args)
+        {
+            Form1 form = new Form1();
+            form.Show();
+            Pump();
+            return form;
+        }
+
+        public static void Pump()
+        {
+            for (int i = 0; i < 20; i++)
+                Application.DoEvents();
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            Type t = owner.GetType();
+            FieldInfo f = null;
+            while (f == null && t != null)
+            {
+                f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+                t = t.BaseType;
+            }
+            return (T)f.GetValue(owner);
+        }
+
+        public static object Call(object owner, string name, params object[] args)
+        {
+            MethodInfo m = owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            return m.Invoke(owner, args);
+        }
+
+        public static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "kwic-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+    }
+}
