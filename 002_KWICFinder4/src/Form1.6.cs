@@ -309,6 +309,7 @@ namespace KWICFinder4
                 // Root, checked folders and index path live in form fields, not in SearchOptions.
                 // They are copied into the sv_ fields so they are serialized with the options.
                 g_searchOptions.sv_currentRoot = m_currentRoot;
+                this.g_checkedPaths = m_Explorer.treeExplorer.CheckedNodeList();
                 g_searchOptions.sv_checkedPaths = PackCheckedPaths(this.g_checkedPaths);
                 g_searchOptions.sv_IndexPath = m_IndexPath;
                 serializer.Serialize(stream, g_searchOptions);

@@ -1,4 +1,4 @@
-﻿namespace KWICFinder4
+namespace KWICFinder4
 {
     partial class Form1
     {

@@ -320,7 +320,7 @@ namespace KWICFinder4
 
                 string path = (string)item.SubItems[5].Text;
                 if (!path.EndsWith("|"))
-                    path += "\\";
+                    path += Path.DirectorySeparatorChar;
 
                 path += item.SubItems[4].Text;
 

@@ -101,12 +101,7 @@ namespace WilsonProgramming
 
         protected override void OnBeforeExpand(TreeViewCancelEventArgs e)
         {
-            TreeNode node = e.Node;
-            if (node.Nodes.Count == 1 && node.Nodes[0].Tag == null)
-            {
-                node.Nodes.Clear();
-                LoadChildren(node);
-            }
+            LoadChildren(e.Node);
             base.OnBeforeExpand(e);
         }
 
@@ -162,8 +157,15 @@ namespace WilsonProgramming
             }
         }
 
+        /// <summary>
+        /// Replaces the placeholder of a node not yet expanded with its subfolders.
+        /// </summary>
         private static void LoadChildren(TreeNode node)
         {
+            if (node.Nodes.Count != 1 || node.Nodes[0].Tag != null)
+                return;
+            node.Nodes.Clear();
+
             DirectoryInfo[] dirs;
             try
             {
@@ -204,11 +206,7 @@ namespace WilsonProgramming
             TreeNode node = FindChild(this.Nodes, dir.FullName);
             while (node != null && names.Count > 0)
             {
-                if (node.Nodes.Count == 1 && node.Nodes[0].Tag == null)
-                {
-                    node.Nodes.Clear();
-                    LoadChildren(node);
-                }
+                LoadChildren(node);
                 node = FindChild(node.Nodes, Path.Combine((string)node.Tag, names.Pop()));
             }
             return node;

@@ -154,7 +154,7 @@ namespace KWICFinder4.Tests
                 Assert.Equal(new object[] { pattern, true, 5 }, new object[] { o.ExtPat, o.Regex, o.PreTextLen });
 
                 App.Call(form, "historyClearToolStripMenuItem_Click", null, EventArgs.Empty);
-                Assert.Equal(1, pane.GetFileTypeComboBox().Items.Count);
+                Assert.Single(pane.GetFileTypeComboBox().Items);
                 Assert.NotEqual(pattern, pane.GetExtPat());
             }
             finally

@@ -20,15 +20,20 @@ namespace KWICFinder4.Tests
     {
         static readonly Encoding Sjis = Encoding.GetEncoding(932);
 
-        static Form1 Start(uint textControl)
+        static ApplicationSettingsBase Settings()
         {
             Type settings = typeof(Form1).Assembly.GetType("KWICFinder4.Properties.Settings");
-            ApplicationSettingsBase values = (ApplicationSettingsBase)settings.GetProperty("Default").GetValue(null);
-            values["TextControl"] = textControl;
+            return (ApplicationSettingsBase)settings.GetProperty("Default").GetValue(null);
+        }
+
+        static Form1 Start(uint textControl)
+        {
+            Settings()["TextControl"] = textControl;
             return App.Start();
         }
 
         // Unsaved edits are saved first: closing would otherwise ask for a name in a Save As dialog.
+        // The next window gets the default TextPane again.
         static void Close(Form1 form)
         {
             dynamic pane = Pane(form);
@@ -37,6 +42,7 @@ namespace KWICFinder4.Tests
                 pane.Save();
             }
             form.Close();
+            Settings()["TextControl"] = 0u;
         }
 
         static dynamic Pane(Form1 form)
@@ -111,9 +117,15 @@ namespace KWICFinder4.Tests
                 {
                     hits.Add(new KWICInfo("", "りんご", "", i, 0));
                 }
-                App.Field<Searcher>(form, "g_searcher").SetGrepInfo(new List<GrepInfo> { new GrepInfo(path, hits) });
+                Searcher searcher = App.Field<Searcher>(form, "g_searcher");
+                searcher.SetGrepInfo(new List<GrepInfo> { new GrepInfo(path, hits) });
+                KWICPane kwic = App.Field<KWICPane>(form, "m_KWICPane");
+                kwic.Activate();
+                kwic.showListItems(searcher.GetGrepInfo());
+                App.Pump();
 
-                App.Call(form, "KWICPane_SelectItem", path, hits[1].Offset, 3);
+                kwic.GetListView().Items[1].Selected = true;
+                App.Call(kwic, "ShowSelectedItem");
                 PumpUntil(() => Pane(form).GetSelectionLength() == 3);
 
                 RichTextBox box = Box(form);

@@ -195,7 +195,7 @@ namespace KWICFinder4.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;No name&gt;.
+        ///   Looks up a localized string similar to NoName.
         /// </summary>
         internal static string NoName {
             get {
