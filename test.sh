@@ -8,7 +8,7 @@ log="$(mktemp)"
 # The tests' settings, layout and history go to a home of their own.
 export HOME="$(mktemp -d)" MONO_IOMAP=all
 status=0
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/KWICFinder4.Tests/bin/Release/net48/KWICFinder4.Tests.dll \
+timeout 1200 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/KWICFinder4.Tests/bin/Release/net48/KWICFinder4.Tests.dll \
     -noappdomain -parallel none "$@" | tee "$log" || status=$?
 # The closing line in the plain form: passed = total less failed, errors and skipped.
 sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$log" |
