@@ -300,8 +300,7 @@ namespace KWICFinder4
                     // Only an existing directory changes the root. A file path, such as the
                     // executable path that GetCommandLineArgs puts first, is ignored. If several
                     // folders are given, the last one wins.
-                    FileInfo info = new FileInfo(arg);
-                    if ((info.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
+                    if (Directory.Exists(arg))
                         m_currentRoot = arg;
                 }
             }

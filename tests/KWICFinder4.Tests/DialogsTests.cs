@@ -72,39 +72,20 @@ namespace KWICFinder4.Tests
             }
         }
 
-        static object Settings
-        {
-            get { return typeof(Form1).Assembly.GetType("KWICFinder4.Properties.Settings").GetProperty("Default").GetValue(null); }
-        }
-
         static object Setting(string name)
         {
-            return Settings.GetType().GetProperty(name).GetValue(Settings);
+            return App.Settings()[name];
         }
 
         static void Setting(string name, object value)
         {
-            Settings.GetType().GetProperty(name).SetValue(Settings, value);
-        }
-
-        static void Click(Form dialog, string button)
-        {
-            App.Field<Button>(dialog, button).PerformClick();
+            App.Settings()[name] = value;
         }
 
         static void Set(SettingsDialog dialog, string key, string value)
         {
             DataGridView grid = App.Field<DataGridView>(dialog, "settingsGrid");
             grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == key).Cells[1].Value = value;
-        }
-
-        static void PumpUntil(Func<bool> done)
-        {
-            DateTime until = DateTime.Now.AddSeconds(20);
-            do
-            {
-                App.Pump();
-            } while (!done() && DateTime.Now < until);
         }
 
         [Fact]
@@ -122,7 +103,7 @@ namespace KWICFinder4.Tests
                     Set(d, "FgColor", "255 0 0");
                     Set(d, "PreTextLen", "4");
                     App.Field<DataGridView>(d, "filterGrid").Rows.Add(".xyz", "conv.exe", false);
-                    Click(d, "okButton");
+                    App.Click(d, "okButton");
                 }))
                 {
                     App.Call(form, "settingsToolStripButton_Click", null, EventArgs.Empty);
@@ -137,7 +118,7 @@ namespace KWICFinder4.Tests
                 App.Field<ToolStripComboBox>(form, "searchToolStripComboBox").Text = "hello";
                 App.Call(form, "DoSearch");
                 ListView kwic = App.Field<KWICPane>(form, "m_KWICPane").GetListView();
-                PumpUntil(() => kwic.Items.Count > 0);
+                App.PumpUntil(() => kwic.Items.Count > 0);
                 Assert.Equal("6789", kwic.Items[0].SubItems[1].Text);
             }
             finally
@@ -146,7 +127,7 @@ namespace KWICFinder4.Tests
             }
 
             // A restart reads the saved settings and filters back from disk.
-            Settings.GetType().GetMethod("Reload").Invoke(Settings, null);
+            App.Settings().Reload();
             form = App.Start();
             try
             {
@@ -162,7 +143,7 @@ namespace KWICFinder4.Tests
                 Setting("ListFontSize", listFontSize);
                 Setting("fgColor", fgColor);
                 Setting("preTextLen", preTextLen);
-                Settings.GetType().GetMethod("Save").Invoke(Settings, null);
+                App.Settings().Save();
             }
         }
 
@@ -182,9 +163,9 @@ namespace KWICFinder4.Tests
                 foreach (string[] kv in wrong)
                 {
                     using (Modal modal = new Modal()
-                        .On<SettingsDialog>(d => { Set(d, kv[0], kv[1]); Click(d, "okButton"); })
+                        .On<SettingsDialog>(d => { Set(d, kv[0], kv[1]); App.Click(d, "okButton"); })
                         .Answer("OK")
-                        .On<SettingsDialog>(d => Click(d, "cancelButton")))
+                        .On<SettingsDialog>(d => App.Click(d, "cancelButton")))
                     {
                         App.Call(form, "DoSettings");
                         Assert.True(modal.Done, kv[0]);
@@ -216,7 +197,7 @@ namespace KWICFinder4.Tests
                     {
                         Assert.Equal(dir, App.Field<TextBox>(d, "pathTextBox").Text);
                         App.Field<TextBox>(d, "findTextBox").Text = "";
-                        Click(d, "okButton");
+                        App.Click(d, "okButton");
                     })
                     .Answer("OK")
                     .On<GrepAndReplaceDialog>(d =>
@@ -228,14 +209,14 @@ namespace KWICFinder4.Tests
                         App.Field<CheckBox>(d, "subFolderCheckBox").Checked = false;
                         App.Field<CheckBox>(d, "backupCheckBox").Checked = true;
                         App.Field<ComboBox>(d, "outEncodingComboBox").SelectedItem = "UTF-16";
-                        Click(d, "okButton");
+                        App.Click(d, "okButton");
                     }))
                 {
                     App.Call(form, "DoGrepAndReplace");
                     Assert.True(modal.Done);
                     Assert.Single(modal.Messages);
                 }
-                PumpUntil(() => !App.Field<System.ComponentModel.BackgroundWorker>(form, "g_ReplaceBackgroundWorker").IsBusy);
+                App.PumpUntil(() => !App.Field<System.ComponentModel.BackgroundWorker>(form, "g_ReplaceBackgroundWorker").IsBusy);
                 App.Pump();
 
                 byte[] bytes = File.ReadAllBytes(Path.Combine(dir, "a.txt"));
@@ -266,7 +247,7 @@ namespace KWICFinder4.Tests
                 Setting("licensed", "");
                 Setting("install", DateTime.Today.AddDays(-30));
                 string state = null;
-                using (Modal modal = new Modal().On<AboutDialog>(d => { state = App.Field<Label>(d, "stateLabel").Text; Click(d, "okButton"); }))
+                using (Modal modal = new Modal().On<AboutDialog>(d => { state = App.Field<Label>(d, "stateLabel").Text; App.Click(d, "okButton"); }))
                     App.Call(form, "aboutKWICFinderToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Contains("0 of 30 days left", state);
 
@@ -277,10 +258,10 @@ namespace KWICFinder4.Tests
                         state = App.Field<Label>(d, "stateLabel").Text;
                         App.Field<TextBox>(d, "nameTextBox").Text = "Someone";
                         App.Field<TextBox>(d, "keyTextBox").Text = "ABCD-1234-EFGH-5678";
-                        Click(d, "registerButton");
+                        App.Click(d, "registerButton");
                     })
                     .Answer("OK")
-                    .On<AboutDialog>(d => Click(d, "okButton")))
+                    .On<AboutDialog>(d => App.Click(d, "okButton")))
                 {
                     App.Call(form, "ShowAboutDialog");
                     Assert.True(modal.Done);
@@ -290,7 +271,7 @@ namespace KWICFinder4.Tests
                 Assert.Equal("", Setting("licensed"));
 
                 Setting("licensed", "Someone");
-                using (Modal modal = new Modal().On<AboutDialog>(d => { state = App.Field<Label>(d, "stateLabel").Text; Click(d, "okButton"); }))
+                using (Modal modal = new Modal().On<AboutDialog>(d => { state = App.Field<Label>(d, "stateLabel").Text; App.Click(d, "okButton"); }))
                     App.Call(form, "ShowAboutDialog");
                 Assert.Equal("KWICFinder 4.0 licensed for Someone", state);
             }
@@ -318,7 +299,7 @@ namespace KWICFinder4.Tests
 
                 // Saving an edited file adds it too.
                 App.Call(form, "listPane_SelectItem", saved);
-                PumpUntil(() => App.Field<string>(form, "m_curTextFile") == saved);
+                App.PumpUntil(() => App.Field<string>(form, "m_curTextFile") == saved);
                 App.Call(form, "ChangeEditMode", true);
                 TextPane pane = App.Field<TextPane>(form, "m_TextPane");
                 ((Control)App.Field<object>(pane, "azukiControl1")).Text = "saved text, edited";
@@ -327,7 +308,7 @@ namespace KWICFinder4.Tests
                 Assert.Equal(new[] { saved, opened }, recent.DropDownItems.OfType<ToolStripMenuItem>().Take(2).Select(i => i.Text));
 
                 recent.DropDownItems[1].PerformClick();
-                PumpUntil(() => App.Field<string>(form, "m_curTextFile") == opened);
+                App.PumpUntil(() => App.Field<string>(form, "m_curTextFile") == opened);
                 Assert.Equal(opened, App.Field<string>(form, "m_curTextFile"));
             }
             finally

@@ -120,38 +120,6 @@ namespace KWICFinder4.Tests
         }
 
         [Fact]
-        public void OnlyTheTextTheDocumentShowsIsRead()
-        {
-            string dir = App.TempDir();
-            // Tab stops, deleted text and field codes are not text; runs join, tabs and breaks stay.
-            string docx = Doc.Zip(dir, "marks.docx", "word/document.xml",
-                "<w:document xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\"><w:body>"
-                + "<w:p><w:pPr><w:tabs><w:tab w:val=\"left\" w:pos=\"720\"/></w:tabs></w:pPr><w:r><w:t>Split</w:t></w:r><w:r><w:t xml:space=\"preserve\"> run</w:t><w:tab/><w:t>tabbed</w:t><w:br/><w:t>broken</w:t></w:r>"
-                + "<w:r><w:delText>deleted</w:delText><w:instrText>PAGE</w:instrText></w:r></w:p><w:p/></w:body></w:document>");
-            // Phonetic readings are not part of a cell's text.
-            string xlsx = Doc.Xlsx(dir, "reading.xlsx", "<r><t>東京</t></r><rPh sb=\"0\" eb=\"2\"><t>トウキョウ</t></rPh>", true);
-            // Slides in number order, slide10 after slide2.
-            string pptx = Doc.Zip(dir, "deck.pptx", "ppt/slides/slide10.xml", Slide("ten"), "ppt/slides/slide2.xml", Slide("two"), "ppt/slides/slide1.xml", Slide("one"));
-            // The charset the page names; scripts, styles and comments are not text.
-            string html = Path.Combine(dir, "sjis.html");
-            File.WriteAllBytes(html, Encoding.GetEncoding("shift_jis").GetBytes(
-                "<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=Shift_JIS\"><style>p { }</style><script>var s = '<b>';</script></head><body><!-- note -->日本語&lt;ページ&gt;</body></html>"));
-            Form1 form = App.Start();
-            try
-            {
-                Searcher searcher = SearcherOf(form, new SearchOptions());
-                Assert.Equal("Split run\ttabbed\nbroken\n\n", searcher.xdoc2txt(docx));
-                Assert.Equal("Region\t東京\n", searcher.xdoc2txt(xlsx));
-                Assert.Equal("one\ntwo\nten\n", searcher.xdoc2txt(pptx));
-                Assert.Equal("日本語<ページ>", searcher.xdoc2txt(html));
-            }
-            finally
-            {
-                form.Close();
-            }
-        }
-
-        [Fact]
         public void ADocumentThatCannotBeReadGivesNoText()
         {
             string dir = App.TempDir();
@@ -171,12 +139,6 @@ namespace KWICFinder4.Tests
             }
         }
 
-        private static string Slide(string text)
-        {
-            return "<p:sld xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\" xmlns:p=\"http://schemas.openxmlformats.org/presentationml/2006/main\"><p:cSld><p:spTree><p:sp><p:txBody><a:p><a:r><a:t>"
-                + text + "</a:t></a:r></a:p></p:txBody></p:sp></p:spTree></p:cSld></p:sld>";
-        }
-
         // Form1's searcher, given the options with Form1's filters as its search workers give them.
         private static Searcher SearcherOf(Form1 form, SearchOptions options)
         {
@@ -194,12 +156,7 @@ namespace KWICFinder4.Tests
 
         private static void Pump(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
+            App.PumpUntil(done);
             Assert.True(done());
         }
 

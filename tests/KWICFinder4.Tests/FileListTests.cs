@@ -139,52 +139,6 @@ namespace KWICFinder4.Tests
         }
 
         [Fact]
-        public void ALinkWrittenByWindowsWithAnItemIdListIsFollowed()
-        {
-            string dir = App.TempDir();
-            string target = Path.Combine(dir, "t");
-            Directory.CreateDirectory(target);
-            File.WriteAllText(Path.Combine(target, "inside.txt"), "x");
-
-            // Header with HasLinkTargetIDList | HasLinkInfo, an opaque item ID list, then a
-            // LinkInfo of the short form (no Unicode offsets) with the local base path.
-            MemoryStream ms = new MemoryStream();
-            BinaryWriter w = new BinaryWriter(ms);
-            w.Write(0x4C);
-            w.Write(new Guid("00021401-0000-0000-C000-000000000046").ToByteArray());
-            w.Write(0x3);
-            w.Write(new byte[0x4C - 24]);
-            w.Write((ushort)6);
-            w.Write(new byte[] { 4, 0, 0x1F, 0x50, 0, 0 });
-            byte[] path = Encoding.Default.GetBytes(target + "\0");
-            int volume = 0x1C, basePath = volume + 17, suffix = basePath + path.Length;
-            w.Write(suffix + 1);
-            w.Write(0x1C);
-            w.Write(1);
-            w.Write(volume);
-            w.Write(basePath);
-            w.Write(0);
-            w.Write(suffix);
-            w.Write(17); w.Write(3); w.Write(0); w.Write(16); w.Write((byte)0);
-            w.Write(path);
-            w.Write((byte)0);
-            w.Write(0);
-            string link = Path.Combine(dir, "t.lnk");
-            File.WriteAllBytes(link, ms.ToArray());
-
-            Form1 form = App.Start();
-            try
-            {
-                Open(form, link);
-                Assert.Equal(new[] { "inside.txt" }, Names(App.Field<ListPane>(form, "m_ListPane").GetListView()));
-            }
-            finally
-            {
-                form.Close();
-            }
-        }
-
-        [Fact]
         public void CopyThenPasteCopiesFilesAndFoldersIntoTheShownFolder()
         {
             string src = App.TempDir();

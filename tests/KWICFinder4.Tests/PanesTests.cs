@@ -27,22 +27,6 @@ namespace KWICFinder4.Tests
                 .Select(i => Path.Combine(i.SubItems[5].Text, i.SubItems[4].Text)).ToArray();
         }
 
-        static void SetRoot(string dir)
-        {
-            typeof(Form1).GetField("m_currentRoot", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, dir);
-        }
-
-        static void WaitForSearch(Form1 form)
-        {
-            ToolStripButton button = App.Field<ToolStripButton>(form, "searchToolStripButton");
-            DateTime until = DateTime.Now.AddSeconds(30);
-            do
-            {
-                App.Pump();
-            } while (!button.Enabled && DateTime.Now < until);
-            App.Pump();
-        }
-
         [Fact]
         public void AFolderGivenInTheAddressBarIsSelectedInTheExplorerAndFillsTheList()
         {
@@ -79,12 +63,12 @@ namespace KWICFinder4.Tests
             Form1 form = App.Start();
             try
             {
-                SetRoot(dir);
+                App.SetRoot(dir);
                 App.Field<SearchPane>(form, "m_SearchPane").SetSearchOptions(new SearchOptions { ExtPat = "*.txt" });
                 Tree(form).CheckDirectories(new[] { Path.Combine(dir, "a"), Path.Combine(dir, "b") });
                 App.Field<ToolStripComboBox>(form, "searchToolStripComboBox").Text = "apple";
                 App.Call(form, "DoSearch");
-                WaitForSearch(form);
+                App.WaitForSearch(form);
 
                 string a = Path.Combine(dir, "a", "a.txt"), b = Path.Combine(dir, "b", "b.txt");
                 Assert.Equal(new[] { a, b }, KwicFiles(form));
@@ -113,7 +97,7 @@ namespace KWICFinder4.Tests
             SearchPane pane = App.Field<SearchPane>(form, "m_SearchPane");
             try
             {
-                SetRoot(dir);
+                App.SetRoot(dir);
                 pane.SetSearchOptions(new SearchOptions { ExtPat = "*.*" });
                 pane.Activate();
                 App.Pump();
@@ -122,7 +106,7 @@ namespace KWICFinder4.Tests
                 App.Field<CheckBox>(pane, "ignoreCaseCheckBox").Checked = false;
                 App.Field<CheckBox>(pane, "subFoldersCheckBox").Checked = false;
                 App.Field<Button>(pane, "searchButton").PerformClick();
-                WaitForSearch(form);
+                App.WaitForSearch(form);
 
                 Assert.Equal(new[] { Path.Combine(dir, "lower.txt") }, KwicFiles(form));
             }
@@ -180,7 +164,7 @@ namespace KWICFinder4.Tests
                 tree.CheckDirectories(new[] { Path.Combine(dir, "a") });
                 tree.UncheckDirectories();
                 Assert.Null(tree.CheckedNodeList());
-                SetRoot(dir);
+                App.SetRoot(dir);
                 Assert.Equal(new[] { dir }, (string[])App.Call(form, "GetSelectedPaths"));
 
                 Assert.False(tree.ChangeDirectory(Path.Combine(dir, "missing")));

@@ -42,21 +42,10 @@ namespace KWICFinder4.Tests
             return new SearchOptions { ExtPat = "*.txt;*.exe", excludeBinExt = ".exe,.dll", MaxSize = 1024 };
         }
 
-        static void WaitForSearch(Form1 form)
-        {
-            ToolStripButton button = App.Field<ToolStripButton>(form, "searchToolStripButton");
-            DateTime until = DateTime.Now.AddSeconds(30);
-            do
-            {
-                App.Pump();
-            } while (!button.Enabled && DateTime.Now < until);
-            App.Pump();
-        }
-
         static Form1 StartOn(string dir, SearchOptions o)
         {
             Form1 form = App.Start();
-            typeof(Form1).GetField("m_currentRoot", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, dir);
+            App.SetRoot(dir);
             App.Field<SearchPane>(form, "m_SearchPane").SetSearchOptions(o);
             return form;
         }
@@ -70,7 +59,7 @@ namespace KWICFinder4.Tests
             {
                 App.Field<ToolStripComboBox>(form, "searchToolStripComboBox").Text = "東京 大阪";
                 App.Call(form, "DoSearch");
-                WaitForSearch(form);
+                App.WaitForSearch(form);
 
                 ListView kwic = App.Field<KWICPane>(form, "m_KWICPane").GetListView();
                 string[] rows = kwic.Items.Cast<ListViewItem>()
@@ -128,7 +117,7 @@ namespace KWICFinder4.Tests
             {
                 App.Field<ToolStripComboBox>(form, "searchToolStripComboBox").Text = "";
                 App.Call(form, "DoSearch");
-                WaitForSearch(form);
+                App.WaitForSearch(form);
 
                 ListView list = App.Field<ListPane>(form, "m_ListPane").GetListView();
                 Assert.Equal(new[] { "deep.txt" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -15,7 +16,7 @@ namespace KWICFinder4.Tests
     /// </summary>
     static class App
     {
-        public static Form1 Start(params string[] args)
+        public static Form1 Start()
         {
             Form1 form = new Form1();
             form.Show();
@@ -23,10 +24,45 @@ namespace KWICFinder4.Tests
             return form;
         }
 
+        // The program's Properties.Settings.Default.
+        public static ApplicationSettingsBase Settings()
+        {
+            Type settings = typeof(Form1).Assembly.GetType("KWICFinder4.Properties.Settings");
+            return (ApplicationSettingsBase)settings.GetProperty("Default").GetValue(null);
+        }
+
         public static void Pump()
         {
             for (int i = 0; i < 20; i++)
                 Application.DoEvents();
+        }
+
+        public static void PumpUntil(Func<bool> done)
+        {
+            DateTime until = DateTime.Now.AddSeconds(20);
+            do
+            {
+                Pump();
+            } while (!done() && DateTime.Now < until);
+        }
+
+        // A search runs on Form1's worker; the search button is enabled again when it has finished.
+        public static void WaitForSearch(Form1 form)
+        {
+            ToolStripButton button = Field<ToolStripButton>(form, "searchToolStripButton");
+            PumpUntil(() => button.Enabled);
+            Pump();
+        }
+
+        public static void SetRoot(string dir)
+        {
+            typeof(Form1).GetField("m_currentRoot", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, dir);
+        }
+
+        public static void Click(Form dialog, string button)
+        {
+            Field<Button>(dialog, button).PerformClick();
+            Pump();
         }
 
         public static T Field<T>(object owner, string name)

@@ -20,15 +20,9 @@ namespace KWICFinder4.Tests
     {
         static readonly Encoding Sjis = Encoding.GetEncoding(932);
 
-        static ApplicationSettingsBase Settings()
-        {
-            Type settings = typeof(Form1).Assembly.GetType("KWICFinder4.Properties.Settings");
-            return (ApplicationSettingsBase)settings.GetProperty("Default").GetValue(null);
-        }
-
         static Form1 Start(uint textControl)
         {
-            Settings()["TextControl"] = textControl;
+            App.Settings()["TextControl"] = textControl;
             return App.Start();
         }
 
@@ -42,7 +36,7 @@ namespace KWICFinder4.Tests
                 pane.Save();
             }
             form.Close();
-            Settings()["TextControl"] = 0u;
+            App.Settings()["TextControl"] = 0u;
         }
 
         static dynamic Pane(Form1 form)
@@ -68,20 +62,11 @@ namespace KWICFinder4.Tests
             App.Pump();
         }
 
-        static void PumpUntil(Func<bool> done)
-        {
-            DateTime until = DateTime.Now.AddSeconds(10);
-            do
-            {
-                App.Pump();
-            } while (!done() && DateTime.Now < until);
-        }
-
         // Opens a file as selecting it in the file list does.
         static void Open(Form1 form, string path)
         {
             App.Call(form, "listPane_SelectItem", path);
-            PumpUntil(() => Pane(form).GetFileName() == path);
+            App.PumpUntil(() => Pane(form).GetFileName() == path);
         }
 
         static string Write(string name, byte[] bytes)
@@ -94,12 +79,6 @@ namespace KWICFinder4.Tests
         static T Dialog<T>() where T : Form
         {
             return Application.OpenForms.OfType<T>().Single(f => f.GetType() == typeof(T));
-        }
-
-        static void Click(Form dialog, string button)
-        {
-            ((Button)dialog.Controls[button]).PerformClick();
-            App.Pump();
         }
 
         [Theory]
@@ -126,7 +105,7 @@ namespace KWICFinder4.Tests
 
                 kwic.GetListView().Items[1].Selected = true;
                 App.Call(kwic, "ShowSelectedItem");
-                PumpUntil(() => Pane(form).GetSelectionLength() == 3);
+                App.PumpUntil(() => Pane(form).GetSelectionLength() == 3);
 
                 RichTextBox box = Box(form);
                 Assert.Equal("りんご", box.SelectedText);
@@ -212,7 +191,7 @@ namespace KWICFinder4.Tests
                 Form1.GetMruManager().AddRecentFile(path);
                 ToolStripMenuItem recent = App.Field<ToolStripMenuItem>(form, "recentFilesToolStripMenuItem");
                 recent.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == path).PerformClick();
-                PumpUntil(() => Pane(form).GetFileName() == path);
+                App.PumpUntil(() => Pane(form).GetFileName() == path);
                 Assert.Equal("recent text", Box(form).Text);
             }
             finally
@@ -239,7 +218,7 @@ namespace KWICFinder4.Tests
                 FindTextDialog dialog = Dialog<FindTextDialog>();
                 Assert.False(dialog.Controls["replaceComboBox"].Visible);
                 dialog.Controls["findComboBox"].Text = "apple";
-                Click(dialog, "nextButton");
+                App.Click(dialog, "nextButton");
                 Assert.Equal(first, box.SelectionStart);
 
                 Menu(form, "nextToolStripMenuItem_Click");
@@ -276,9 +255,9 @@ namespace KWICFinder4.Tests
                 dialog.Controls["findComboBox"].Text = "apple";
                 dialog.Controls["replaceComboBox"].Text = "pear";
 
-                Click(dialog, "replaceOneButton");
+                App.Click(dialog, "replaceOneButton");
                 Assert.Equal("pear pie, apple tart, apple jam", Box(form).Text);
-                Click(dialog, "replaceAllButton");
+                App.Click(dialog, "replaceAllButton");
                 Assert.Equal("pear pie, pear tart, pear jam", Box(form).Text);
                 Assert.Equal("Editable*", Label(form));
                 dialog.Close();
@@ -302,7 +281,7 @@ namespace KWICFinder4.Tests
 
                 Menu(form, "shiftJISToolStripMenuItem_Click");
                 App.Call(form, "listPane_SelectItem", path);
-                PumpUntil(() => Box(form).Text == "東京\r\n");
+                App.PumpUntil(() => Box(form).Text == "東京\r\n");
                 Assert.Equal("東京\r\n", Box(form).Text);
 
                 Menu(form, "editableToolStripMenuItem_Click");
