@@ -578,7 +578,7 @@ namespace KWICFinder4
                 {
                     fync = await Task.Run(() => searcher.GetTextIFilter(filepath));
                 }
-                else if (Array.IndexOf(searcher.docExtList, xext) > -1)
+                else if (Array.IndexOf(searcher.docExtList, xext) > -1 || searcher.GetSearchOptions().HTMLRemoveTag && Array.IndexOf(searcher.htmlExtList, xext) > -1)
                 {
                     fync = await Task.Run(() => searcher.xdoc2txt(filepath));
                 }
@@ -837,7 +837,7 @@ namespace KWICFinder4
                 {
                     fync = await Task.Run(() => searcher.GetTextIFilter(filepath));
                 }
-                else if (Array.IndexOf(searcher.docExtList, xext) > -1)
+                else if (Array.IndexOf(searcher.docExtList, xext) > -1 || searcher.GetSearchOptions().HTMLRemoveTag && Array.IndexOf(searcher.htmlExtList, xext) > -1)
                 {
                     fync = await Task.Run(() => searcher.xdoc2txt(filepath));
                 }
