@@ -71,6 +71,8 @@ namespace WeifenLuo.WinFormsUI.Docking
 
             protected override int MeasureHeight() { return Font.Height + 6; }
 
+            protected override void OnRefreshChanges() { Invalidate(); }
+
             protected override void OnPaint(PaintEventArgs e)
             {
                 e.Graphics.FillRectangle(DockPane.IsActivated ? SystemBrushes.ActiveCaption : SystemBrushes.Control, ClientRectangle);
@@ -84,6 +86,8 @@ namespace WeifenLuo.WinFormsUI.Docking
             public Strip(DockPane pane) : base(pane) { }
 
             protected override int MeasureHeight() { return Font.Height + 8; }
+
+            protected override void OnRefreshChanges() { Invalidate(); }
 
             protected override void EnsureTabVisible(IDockContent content) { }
 
