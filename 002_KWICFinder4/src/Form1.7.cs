@@ -134,7 +134,7 @@ namespace KWICFinder4
 			try {
 				// The trailing backslash stops a sibling such as "C:\tmp\ab" from passing as
 				// inside "C:\tmp\a".
-				string root = Path.GetFullPath(folder).TrimEnd('\\') + @"\";
+				string root = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 				return Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
 			} catch (System.Exception) {
 				// GetFullPath throws on malformed paths, and any such path counts as outside.

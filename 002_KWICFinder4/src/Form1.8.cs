@@ -44,7 +44,7 @@ namespace KWICFinder4
 				string entryFullPath = Path.GetFullPath(extractDir + @"\" + arcPath.Replace('/', '\\'));
 				// The trailing backslash stops a sibling folder such as "...\a.zip2" from passing
 				// the prefix test.
-				string extractFullDir = Path.GetFullPath(extractDir).TrimEnd('\\') + @"\";
+				string extractFullDir = Path.GetFullPath(extractDir).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 				if (!entryFullPath.StartsWith(extractFullDir, StringComparison.OrdinalIgnoreCase))
 				{
 					// Returns without changing the text or web panes, so they keep showing the

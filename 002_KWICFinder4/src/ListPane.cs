@@ -1104,7 +1104,7 @@ namespace KWICFinder4
                         // Entry names are paths relative to the current folder with "/"
                         // separators. With root "C:\d", "C:\d\sub\x.txt" becomes "sub/x.txt", so a
                         // compressed folder keeps its inner layout.
-                        string entryname = s.Replace(m_currentRoot + @"\", "").Replace(@"\", "/");
+                        string entryname = s.Replace(m_currentRoot + Path.DirectorySeparatorChar, "").Replace(@"\", "/");
                         arc.CreateEntryFromFile(s, entryname, CompressionLevel.Optimal);
                     }
                 }

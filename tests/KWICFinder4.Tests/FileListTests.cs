@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -195,6 +196,45 @@ namespace KWICFinder4.Tests
             finally
             {
                 Clipboard.Clear();
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void CompressToZipKeepsPathsUnderTheShownFolderItsEntriesOpenAndUncompressGivesThemBack()
+        {
+            string dir = App.TempDir();
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "zipped fox text");
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            File.WriteAllText(Path.Combine(dir, "sub", "x.txt"), "x");
+            Form1 form = App.Start();
+            try
+            {
+                ListPane pane = App.Field<ListPane>(form, "m_ListPane");
+                Open(form, dir);
+                Select(pane.GetListView(), "a.txt", "sub");
+                App.Call(pane, "compressToZipToolStripMenuItem_Click", null, EventArgs.Empty);
+                string zip = Directory.GetFiles(dir, "*.zip").Single();
+                using (ZipArchive archive = ZipFile.OpenRead(zip))
+                    Assert.Equal(new[] { "a.txt", "sub/x.txt" }, archive.Entries.Select(e => e.FullName).OrderBy(n => n));
+
+                // An entry clicked in the list of the zip is shown in the text pane.
+                Open(form, zip);
+                Select(pane.GetListView(), "a.txt");
+                App.Call(pane, "ShowSelectedItem");
+                Control text = App.Field<Control>(App.Field<TextPane>(form, "m_TextPane"), "azukiControl1");
+                App.PumpUntil(() => text.Text == "zipped fox text");
+                Assert.Equal("zipped fox text", text.Text);
+
+                Open(form, dir);
+                Select(pane.GetListView(), Path.GetFileName(zip));
+                App.Call(pane, "uncompressToolStripMenuItem_Click", null, EventArgs.Empty);
+                string back = Path.Combine(dir, Path.GetFileNameWithoutExtension(zip));
+                Assert.Equal("zipped fox text", File.ReadAllText(Path.Combine(back, "a.txt")));
+                Assert.Equal("x", File.ReadAllText(Path.Combine(back, "sub", "x.txt")));
+            }
+            finally
+            {
                 form.Close();
             }
         }
