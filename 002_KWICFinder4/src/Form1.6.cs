@@ -306,6 +306,7 @@ namespace KWICFinder4
                 // FileMode.Create truncates an existing file. The dialog has already asked before
                 // overwriting.
                 FileStream stream = new FileStream(sfd.FileName, FileMode.Create);
+                g_searchOptions = m_SearchPane.GetSearchOptions();
                 // Root, checked folders and index path live in form fields, not in SearchOptions.
                 // They are copied into the sv_ fields so they are serialized with the options.
                 g_searchOptions.sv_currentRoot = m_currentRoot;

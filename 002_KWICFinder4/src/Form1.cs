@@ -234,6 +234,7 @@ namespace KWICFinder4
                 // parseCommandLineArgs skips empty entries, so this does no harm.
                 string[] args = data.lpData.Split(new char[] { '\n', '\r', '\t' });
                 parseCommandLineArgs(args);
+                m_SearchPane.SetSearchOptions(g_searchOptions);
                 DoSearch();
                 return;
             }

@@ -46,6 +46,18 @@ namespace KWICFinder4.Tests
                 return this;
             }
 
+            // A file dialog: the path is typed in as the file name and Open or Save is clicked.
+            public Modal Choose(string path)
+            {
+                steps.Enqueue(new KeyValuePair<string, Action<Form>>("DialogForm", f =>
+                {
+                    object dialog = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                    App.Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                    App.Field<Button>(dialog, "openSaveButton").PerformClick();
+                }));
+                return this;
+            }
+
             public bool Done { get { return steps.Count == 0; } }
 
             void Tick(object sender, EventArgs e)
@@ -176,6 +188,47 @@ namespace KWICFinder4.Tests
             }
             finally
             {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void SaveEnvironmentKeepsTheOptionsOnScreenAndRestoreBringsThemBackForTheNextSearch()
+        {
+            string dir = App.TempDir();
+            File.WriteAllText(Path.Combine(dir, "lower.txt"), "an apple");
+            File.WriteAllText(Path.Combine(dir, "upper.txt"), "an APPLE");
+            string env = Path.Combine(App.TempDir(), "search.env");
+            Form1 form = App.Start();
+            SearchPane pane = App.Field<SearchPane>(form, "m_SearchPane");
+            CheckBox ignoreCase = App.Field<CheckBox>(pane, "ignoreCaseCheckBox");
+            try
+            {
+                App.SetRoot(dir);
+                pane.GetFileTypeComboBox().Text = "*.txt";
+                ignoreCase.Checked = false;
+                using (Modal modal = new Modal().Choose(env))
+                {
+                    App.Call(form, "SaveEnvironment");
+                    Assert.True(modal.Done);
+                }
+                Assert.Contains("<IgnoreCase>false</IgnoreCase>", File.ReadAllText(env));
+
+                ignoreCase.Checked = true;
+                using (Modal modal = new Modal().Choose(env))
+                {
+                    App.Call(form, "RestoreEnvironment");
+                    Assert.True(modal.Done);
+                }
+                Assert.False(ignoreCase.Checked);
+                App.Field<ToolStripComboBox>(form, "searchToolStripComboBox").Text = "apple";
+                App.Call(form, "DoSearch");
+                App.WaitForSearch(form);
+                Assert.Equal(new[] { "lower.txt" }, App.Field<KWICPane>(form, "m_KWICPane").GetListView().Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text));
+            }
+            finally
+            {
+                ignoreCase.Checked = true;
                 form.Close();
             }
         }

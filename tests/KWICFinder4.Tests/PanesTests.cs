@@ -3,6 +3,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using WilsonProgramming;
 using Xunit;
@@ -112,6 +113,34 @@ namespace KWICFinder4.Tests
             }
             finally
             {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ACommandLineHandedToTheRunningWindowSearchesWithItsOwnOptions()
+        {
+            string dir = App.TempDir();
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "a fox");
+            File.WriteAllText(Path.Combine(dir, "b.html"), "<p>a fox</p>");
+            Form1 form = App.Start();
+            IntPtr lParam = IntPtr.Zero;
+            try
+            {
+                App.Field<SearchPane>(form, "m_SearchPane").GetFileTypeComboBox().Text = "*.*";
+                // What a second start sends (Program.Main): its command line, one argument a line.
+                Form1.COPYDATASTRUCT data = new Form1.COPYDATASTRUCT { lpData = string.Join("\n", "KWICFinder4.exe", dir, "/search=fox", "/pat=*.txt") };
+                data.cbData = data.lpData.Length + 1;
+                lParam = Marshal.AllocHGlobal(Marshal.SizeOf(data));
+                Marshal.StructureToPtr(data, lParam, false);
+                App.Call(form, "WndProc", Message.Create(form.Handle, Form1.WM_COPYDATA, IntPtr.Zero, lParam));
+                App.WaitForSearch(form);
+
+                Assert.Equal(new[] { Path.Combine(dir, "a.txt") }, KwicFiles(form));
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(lParam);
                 form.Close();
             }
         }
