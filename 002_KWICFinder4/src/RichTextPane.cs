@@ -241,6 +241,8 @@ namespace KWICFinder4
 
 		public void PrintDocument()
         {
+            // The default controller again: a print preview may have left its own behind.
+            printDocument1.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
             printDocument1.Print();
         }
         public void PrintPreviewDialog()

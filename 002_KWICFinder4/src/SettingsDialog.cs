@@ -121,6 +121,7 @@ namespace KWICFinder4
             this.filterGrid.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             this.filterGrid.Columns[2].Width = 50;
             this.filterGrid.DefaultValuesNeeded += new DataGridViewRowEventHandler(this.filterGrid_DefaultValuesNeeded);
+            this.filterGrid.UserAddedRow += new DataGridViewRowEventHandler(this.filterGrid_UserAddedRow);
 
             this.removeButton.Location = new Point(0, 6);
             this.removeButton.Size = new Size(90, 25);
@@ -174,6 +175,14 @@ namespace KWICFinder4
         {
             // LoadFilter gives a line without a flag "True", and so does a new row.
             e.Row.Cells[2].Value = true;
+        }
+
+        // Mono never raises DefaultValuesNeeded, so the row being typed into gets its flag here;
+        // a flag already set stays.
+        private void filterGrid_UserAddedRow(object sender, DataGridViewRowEventArgs e)
+        {
+            DataGridViewCell flag = filterGrid.CurrentRow.Cells[2];
+            if (flag.Value == null) flag.Value = true;
         }
 
         private void removeButton_Click(object sender, EventArgs e)

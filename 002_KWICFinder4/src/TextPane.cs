@@ -429,6 +429,8 @@ namespace KWICFinder4
         {
             this.printingText = this.azukiControl1.Text;
             this.printingPosition = 0;
+            // The default controller again: a print preview may have left its own behind.
+            printDocument1.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
             printDocument1.Print();
         }
 

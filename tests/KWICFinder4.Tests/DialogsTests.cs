@@ -105,6 +105,7 @@ namespace KWICFinder4.Tests
         {
             string dir = App.TempDir();
             File.WriteAllText(Path.Combine(dir, "a.txt"), "0123456789hello world");
+            File.WriteAllText(Path.Combine(dir, "b.wri"), "dlrow olleh");
             object listFontSize = Setting("ListFontSize"), fgColor = Setting("fgColor"), preTextLen = Setting("preTextLen");
             Form1 form = App.Start();
             try
@@ -114,7 +115,17 @@ namespace KWICFinder4.Tests
                     Set(d, "ListFontSize", "14");
                     Set(d, "FgColor", "255 0 0");
                     Set(d, "PreTextLen", "4");
-                    App.Field<DataGridView>(d, "filterGrid").Rows.Add(".xyz", "conv.exe", false);
+                    DataGridView filters = App.Field<DataGridView>(d, "filterGrid");
+                    filters.Rows.Add(".xyz", "conv.exe", false);
+                    // A row typed in by hand, with only the extension and the program.
+                    int row = filters.NewRowIndex;
+                    foreach (string text in new[] { ".wri", "rev" })
+                    {
+                        filters.CurrentCell = filters.Rows[row].Cells[text == "rev" ? 1 : 0];
+                        filters.BeginEdit(false);
+                        filters.EditingControl.Text = text;
+                        filters.EndEdit();
+                    }
                     App.Click(d, "okButton");
                 }))
                 {
@@ -125,13 +136,16 @@ namespace KWICFinder4.Tests
                 Assert.Equal(14f, App.Field<KWICPane>(form, "m_KWICPane").GetListView().Font.Size);
                 Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0), App.Field<System.Drawing.Color>(form, "m_fgColor"));
                 Assert.Equal("conv.exe\tFalse", App.Field<Dictionary<string, string>>(form, "g_filter")[".xyz"]);
+                Assert.Equal("rev\tTrue", App.Field<Dictionary<string, string>>(form, "g_filter")[".wri"]);
 
                 typeof(Form1).GetField("m_currentRoot", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, dir);
+                App.Field<SearchPane>(form, "m_SearchPane").GetFileTypeComboBox().Text = "*.txt;*.wri";
                 App.Field<ToolStripComboBox>(form, "searchToolStripComboBox").Text = "hello";
                 App.Call(form, "DoSearch");
                 ListView kwic = App.Field<KWICPane>(form, "m_KWICPane").GetListView();
-                App.PumpUntil(() => kwic.Items.Count > 0);
+                App.WaitForSearch(form);
                 Assert.Equal("6789", kwic.Items[0].SubItems[1].Text);
+                Assert.Equal(new[] { "a.txt", "b.wri" }, kwic.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text));
             }
             finally
             {
@@ -147,7 +161,9 @@ namespace KWICFinder4.Tests
                 Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), App.Field<System.Drawing.Color>(form, "m_fgColor").ToArgb());
                 Assert.Equal(4, App.Field<SearchOptions>(form, "g_searchOptions").PreTextLen);
                 Assert.Equal("conv.exe\tFalse", App.Field<Dictionary<string, string>>(form, "g_filter")[".xyz"]);
+                Assert.Equal("rev\tTrue", App.Field<Dictionary<string, string>>(form, "g_filter")[".wri"]);
                 App.Field<Dictionary<string, string>>(form, "g_filter").Remove(".xyz");
+                App.Field<Dictionary<string, string>>(form, "g_filter").Remove(".wri");
             }
             finally
             {

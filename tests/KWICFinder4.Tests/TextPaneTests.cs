@@ -301,29 +301,46 @@ namespace KWICFinder4.Tests
         [Theory]
         [InlineData(0u)]
         [InlineData(1u)]
-        public void PrintPreviewPagesALongTextAndStartsAgainFromTheTop(uint textControl)
+        public void PrintPreviewPagesALongTextAndPrintThenSendsItAllToThePrinter(uint textControl)
         {
             string text = string.Concat(Enumerable.Range(1, 300).Select(i => "line " + i + "\r\n"));
             string path = Write("long.txt", Encoding.UTF8.GetBytes(text));
             Form1 form = Start(textControl);
+            Timer close = new Timer { Interval = 500 };
+            close.Tick += (s, e) => Application.OpenForms.OfType<PrintPreviewDialog>().ToList().ForEach(d => d.Close());
             try
             {
                 Open(form, path);
                 PrintDocument document = App.Field<PrintDocument>(Pane(form), "printDocument1");
-                int[] pages = new int[2];
-                for (int run = 0; run < 2; run++)
-                {
-                    PreviewPrintController preview = new PreviewPrintController();
-                    document.PrintController = preview;
-                    Pane(form).PrintDocument();
-                    pages[run] = preview.GetPreviewPageInfo().Length;
-                }
-                Assert.True(pages[0] > 1);
-                Assert.Equal(pages[0], pages[1]);
+                int pages = 0;
+                document.PrintPage += (s, e) => pages++;
+                close.Start();
+                Pane(form).PrintPreviewDialog();
+                close.Stop();
+                int previewed = pages;
+                Assert.True(previewed > 1);
+
+                int jobs = PrintJobs();
+                pages = 0;
+                Pane(form).PrintDocument();
+                Assert.Equal(previewed, pages);
+                Assert.Equal(jobs + 1, PrintJobs());
             }
             finally
             {
+                close.Dispose();
                 Close(form);
+            }
+        }
+
+        // The jobs CUPS has taken, done or not.
+        static int PrintJobs()
+        {
+            using (System.Diagnostics.Process lpstat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lpstat", "-W all -o") { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string jobs = lpstat.StandardOutput.ReadToEnd();
+                lpstat.WaitForExit();
+                return jobs.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
             }
         }
 
