@@ -835,12 +835,12 @@ namespace KWICFinder4
         }
 
         /// <summary>
-        /// The selection is applied only when pos + len is less than the document length. Otherwise
+        /// The selection is applied only when pos + len is not past the document length. Otherwise
         /// nothing happens.
         /// </summary>
         public void Selection(int pos, int len)
         {
-            if (this.azukiControl1.Document.Length > pos + len)
+            if (this.azukiControl1.Document.Length >= pos + len)
             {
                 this.azukiControl1.SetSelection(pos, pos + len);
                 this.azukiControl1.ScrollToCaret();

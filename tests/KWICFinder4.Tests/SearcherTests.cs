@@ -28,7 +28,7 @@ namespace KWICFinder4.Tests
             File.WriteAllText(Path.Combine(dir, "prog.exe"), "東京");
             using (ZipArchive zip = ZipFile.Open(Path.Combine(dir, "arc.zip"), ZipArchiveMode.Create))
             using (StreamWriter w = new StreamWriter(zip.CreateEntry("docs/in.txt").Open()))
-                w.Write("ZIPの中の大阪。");
+                w.Write("ZIPの中の大阪");
             return dir;
         }
 
@@ -67,7 +67,7 @@ namespace KWICFinder4.Tests
                 string zip = Path.Combine(dir, "arc.zip");
                 Assert.Equal(new[]
                 {
-                    "1|ZIPの中の|大阪|。|docs/in.txt|" + zip + "|",
+                    "1|ZIPの中の|大阪||docs/in.txt|" + zip + "|",
                     "1|EUCの|東京| |euc.txt|" + dir,
                     "1||東京|は日本の首都です。  大阪も大きい。  |sjis.txt|" + dir,
                     "2|東京は日本の首都です。  |大阪|も大きい。  |sjis.txt|" + dir,
@@ -103,9 +103,9 @@ namespace KWICFinder4.Tests
                 // The hit inside the zip: its entry is extracted and shown with the hit selected.
                 kwic.Items[0].Selected = true;
                 App.Call(App.Field<KWICPane>(form, "m_KWICPane"), "ShowSelectedItem");
-                App.PumpUntil(() => (string)azuki.Text == "ZIPの中の大阪。" && text.GetSelectionLength() > 0);
+                App.PumpUntil(() => (string)azuki.Text == "ZIPの中の大阪" && text.GetSelectionLength() > 0);
                 azuki.Document.GetSelection(out begin, out end);
-                Assert.Equal("ZIPの中の大阪。", (string)azuki.Text);
+                Assert.Equal("ZIPの中の大阪", (string)azuki.Text);
                 Assert.Equal("大阪", (string)azuki.Document.GetTextInRange(begin, end));
             }
             finally
@@ -247,7 +247,7 @@ namespace KWICFinder4.Tests
 
             string dest = App.TempDir();
             Archiver.Extract(zip, "docs/in.txt", dest);
-            Assert.Equal("ZIPの中の大阪。", File.ReadAllText(Path.Combine(dest, "docs", "in.txt")));
+            Assert.Equal("ZIPの中の大阪", File.ReadAllText(Path.Combine(dest, "docs", "in.txt")));
 
             Searcher s = Searcher(Options());
             s.FindFiles(new List<string> { zip + "|docs/in.txt", Path.Combine(dir, "utf8.txt") }, "大阪", 0);
