@@ -241,8 +241,9 @@ namespace KWICFinder4
 
 		public void PrintDocument()
         {
-            // The default controller again: a print preview may have left its own behind.
-            printDocument1.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
+            // A plain controller again: a print preview may have left its own behind, and Mono's
+            // preview puts its own in place of a plain one but keeps a status-dialog one.
+            printDocument1.PrintController = new StandardPrintController();
             printDocument1.Print();
         }
         public void PrintPreviewDialog()

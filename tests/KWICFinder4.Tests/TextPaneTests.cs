@@ -301,7 +301,7 @@ namespace KWICFinder4.Tests
         [Theory]
         [InlineData(0u)]
         [InlineData(1u)]
-        public void PrintPreviewPagesALongTextAndPrintThenSendsItAllToThePrinter(uint textControl)
+        public void PrintAndPrintPreviewInEitherOrderPageALongTextAndOnlyPrintSendsItToThePrinter(uint textControl)
         {
             string text = string.Concat(Enumerable.Range(1, 300).Select(i => "line " + i + "\r\n"));
             string path = Write("long.txt", Encoding.UTF8.GetBytes(text));
@@ -314,17 +314,23 @@ namespace KWICFinder4.Tests
                 PrintDocument document = App.Field<PrintDocument>(Pane(form), "printDocument1");
                 int pages = 0;
                 document.PrintPage += (s, e) => pages++;
+                int jobs = PrintJobs();
+                Pane(form).PrintDocument();
+                int printed = pages;
+                Assert.True(printed > 1);
+                Assert.Equal(jobs + 1, PrintJobs());
+
+                pages = 0;
                 close.Start();
                 Pane(form).PrintPreviewDialog();
                 close.Stop();
-                int previewed = pages;
-                Assert.True(previewed > 1);
+                Assert.Equal(printed, pages);
+                Assert.Equal(jobs + 1, PrintJobs());
 
-                int jobs = PrintJobs();
                 pages = 0;
                 Pane(form).PrintDocument();
-                Assert.Equal(previewed, pages);
-                Assert.Equal(jobs + 1, PrintJobs());
+                Assert.Equal(printed, pages);
+                Assert.Equal(jobs + 2, PrintJobs());
             }
             finally
             {
