@@ -61,7 +61,7 @@ namespace KWICFinder4
 
 		private void toolStripDropDownButton3_DropDownOpening( object sender, EventArgs e )
 		{
-			System.Text.Encoding enc = m_TextPane.GetEncoding();
+			System.Text.Encoding enc = m_TextPane != null ? m_TextPane.GetEncoding() : null;
 			if ( m_curTextFile != null )
 			{
 				// The extension match ignores case, so ".ZIP" or ".Rar" also count as archives.

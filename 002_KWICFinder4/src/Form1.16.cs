@@ -138,8 +138,9 @@ namespace KWICFinder4
             // it, so extCheck must not run before ReplaceFolders.
             g_extArray = extList.ToArray();
 
-            // Any exception, including an invalid regex or an access error, abandons the rest of
-            // this folder and its subfolders without a message.
+            // A file that can't be replaced, such as a locked one, is echoed with the error and the
+            // rest go on. Any other exception abandons the rest of this folder and its subfolders
+            // without a message.
             try
             {
                 foreach (string path in Directory.GetFiles(dir))
@@ -147,7 +148,14 @@ namespace KWICFinder4
                     string xtemp1 = System.IO.Path.GetExtension(path);
                     if (extCheck(xtemp1.ToLower()))
                     {
-                        ReplaceFile(path, repInfo);
+                        try
+                        {
+                            ReplaceFile(path, repInfo);
+                        }
+                        catch (System.Exception ex)
+                        {
+                            if (EchoDelegate != null) EchoDelegate(path + " : " + ex.Message);
+                        }
                     }
                 }
 
@@ -288,10 +296,10 @@ namespace KWICFinder4
             // 元ファイルのバックアップ
             if (repInfo.Backup)
             {
-                // The backup replaces the extension with .BAK, so "a.txt" and "a.cs" in one folder
-                // share "a.BAK" and the later file overwrites the earlier backup. An old backup is
-                // deleted first because File.Move throws when the target exists.
-                string duppath = Path.Combine(finfo.DirectoryName, Path.GetFileNameWithoutExtension(path) + ".BAK");
+                // The backup adds .BAK to the whole name, so "a.txt" and "a.cs" in one folder get
+                // "a.txt.BAK" and "a.cs.BAK". An old backup is deleted first because File.Move
+                // throws when the target exists.
+                string duppath = Path.Combine(finfo.DirectoryName, Path.GetFileName(path) + ".BAK");
                 if (File.Exists(duppath))
                 {
                     File.Delete(duppath);
@@ -520,7 +528,7 @@ namespace KWICFinder4
         {
             string _TempPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\KWICFinder4\\Temp";
             List<GrepInfo> gList = searcher.GetGrepInfo();
-            StreamWriter sw = new StreamWriter(outpath, false, encoding);
+            using (StreamWriter sw = new StreamWriter(outpath, false, encoding))
             foreach (GrepInfo ginfo in gList)
             {
                 sw.WriteLine(separator);
@@ -638,7 +646,7 @@ namespace KWICFinder4
                                 {
                                     preIndex--;
                                 }
-                                if (fync[preIndex] == '\r')
+                                if (preIndex >= 0 && fync[preIndex] == '\r')
                                 {
                                     preIndex--;
                                 }
@@ -647,7 +655,11 @@ namespace KWICFinder4
                                 {
                                     preIndex--;
                                 }
-                                preIndex++;
+                                // The line starts after its line break, or at the start of the text.
+                                if (preIndex < 0 || fync[preIndex] == '\r' || fync[preIndex] == '\n')
+                                {
+                                    preIndex++;
+                                }
 
                                 lineNumber--;
 
@@ -706,7 +718,6 @@ namespace KWICFinder4
                     bef = num;
                 }
             }
-            sw.Close();
         }
         public static void MakeKWICList(Searcher searcher, string outpath, Encoding encoding, bool bPrevWord)
         {
@@ -798,7 +809,7 @@ namespace KWICFinder4
         {
             string _TempPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\KWICFinder4\\Temp";
             List<GrepInfo> gList = searcher.GetGrepInfo();
-            StreamWriter sw = new StreamWriter(outpath, false, encoding);
+            using (StreamWriter sw = new StreamWriter(outpath, false, encoding))
             foreach (GrepInfo ginfo in gList)
             {
                 sw.WriteLine(separator);
@@ -876,7 +887,6 @@ namespace KWICFinder4
                     sw.WriteLine(ginfo.Path + "(" + kitem.LineNumber.ToString() + "):" + lineText);
                 }
             }
-            sw.Close();
         }
     }
 }

@@ -184,6 +184,7 @@ namespace KWICFinder4
                 // Passes the updated options on to the search pane.
                 this.m_SearchPane.SetSearchOptions(this.g_searchOptions);
             }
+            settingsDialog.Dispose();
         }
         private void ShowHelp()
         {
@@ -328,11 +329,12 @@ namespace KWICFinder4
             if (ofd.ShowDialog() == DialogResult.OK && System.IO.Path.GetExtension(ofd.FileName) == ".env")
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(SearchOptions));
-                FileStream stream = new FileStream(ofd.FileName, FileMode.Open);
+                using (FileStream stream = new FileStream(ofd.FileName, FileMode.Open))
                 // Replaces the whole options object, so every option saved in the file takes
                 // effect, not just the three location fields.
                 g_searchOptions = (SearchOptions)serializer.Deserialize(stream);
-                stream.Close();
+                // The restored options may convert PDF and HTML files otherwise.
+                CacheClear();
 
                 m_currentRoot = g_searchOptions.sv_currentRoot;
                 this.g_checkedPaths = UnpackCheckedPaths(g_searchOptions.sv_checkedPaths);

@@ -114,11 +114,13 @@ namespace KWICFinder4
             else {
                 string param = "";
                 if (m_editorOpt.Length > 0) {
-                    // With options "-n%d %f", line 12 and path p, the result is "-n12 p".
-                    param = m_editorOpt.Replace("%d", line.ToString()).Replace("%f", path);
+                    // With options "-n%d %f", line 12 and path p, the result is "-n12 "p"": the path
+                    // is quoted, so one with spaces stays one argument.
+                    param = m_editorOpt.Replace("%d", line.ToString()).Replace("%f", "\"" + path + "\"");
                 }
-                // Without %f the path is appended after a space, even when the options are empty.
-                if (!m_editorOpt.Contains("%f")) param += " " + path;
+                // Without %f the quoted path is appended after a space, even when the options are
+                // empty.
+                if (!m_editorOpt.Contains("%f")) param += " \"" + path + "\"";
 				try {
 					System.Diagnostics.Process.Start(m_editorPath, param);
 				}catch (System.Exception) {
@@ -225,6 +227,10 @@ namespace KWICFinder4
                     }
                 }
 
+				// A file selected while this one was read has taken its place.
+				if (m_curTextFile != arr[0] || m_curArcPath != subpath) {
+					return;
+				}
 
 				// TextPaneにテキストを表示する。
 				WriteDocument(doc, (int)m_MaxText, m_WordWrap, path, enc, true);	// フォルダは含まず。　

@@ -92,7 +92,10 @@ namespace KWICFinder4
 					this.m_WordWrap,
 					null, null, false);
 
-				this.toolStripDropDownButton3.Text = m_TextPane.GetReadOnly() ? "ReadOnly" : "Editable";
+				if (m_TextPane != null)
+				{
+					this.toolStripDropDownButton3.Text = m_TextPane.GetReadOnly() ? "ReadOnly" : "Editable";
+				}
 
 				this.toolStripDropDownButton2.Text = "";
 				this.toolStripStatusLabel4.Text = "";
@@ -134,6 +137,11 @@ namespace KWICFinder4
 				text = await Task.Run(() => Searcher.GetText(path, m_CodePage, ref enc));
 				if (text == null) text = "";
 				adjustLF = false;
+			}
+			// An item selected while this one was read has taken its place.
+			if (m_curTextFile != spath[0] || m_curArcPath != arcPath)
+			{
+				return;
 			}
 
 			this.WriteDocument(text,
@@ -210,8 +218,7 @@ namespace KWICFinder4
 			}
 
 			FileInfo fi = new FileInfo(path);
-			// The comparison is case-sensitive. An uppercase ".LNK" or ".ZIP" takes the other
-			// branch.
+			// The comparison is case-sensitive. An uppercase ".LNK" takes the other branch.
 			if (fi.Extension == ".lnk")
 			{//when link, replaced by the target
 				IWshRuntimeLibrary.WshShell sh = new IWshRuntimeLibrary.WshShell();
@@ -231,7 +238,7 @@ namespace KWICFinder4
 				{
 					// Only the archive itself is browsed like a folder. Double-clicking an entry
 					// inside it does nothing.
-					if (fi.Extension == ".zip")
+					if (fi.Extension.ToLower() == ".zip")
 					{
 						//when archive file is selected
 						if (arcPath == null || arcPath.Length <= 0)
@@ -252,6 +259,7 @@ namespace KWICFinder4
 						}
 						catch (Exception ex0)
 						{
+							MessageBox.Show(ex0.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}
 					}
 				}

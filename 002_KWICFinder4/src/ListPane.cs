@@ -353,9 +353,7 @@ namespace KWICFinder4
                 {
                     if (Path.GetExtension(path.ToLower()) == ".zip")
                     {
-                        // The archive is read from m_currentRoot, which was set to this path above
-                        // when it is the only one.
-                        ZipTreeNode node = new ZipTreeNode(Archiver.ExtractFiles(m_currentRoot));
+                        ZipTreeNode node = new ZipTreeNode(Archiver.ExtractFiles(path));
                         m_zipNode.Clear();
                         m_zipNode.Push(node);
                         showListItemsZip(node);
@@ -790,7 +788,11 @@ namespace KWICFinder4
                     else
                         File.Move(selectedItem.SubItems[4].Text + @"\" + oldFileName, selectedItem.SubItems[4].Text + @"\" + e.Label);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    e.CancelEdit = true;
+                }
             }
         }
         private void listView1_BeforeLabelEdit(object sender, LabelEditEventArgs e)
@@ -1104,7 +1106,7 @@ namespace KWICFinder4
                         // Entry names are paths relative to the current folder with "/"
                         // separators. With root "C:\d", "C:\d\sub\x.txt" becomes "sub/x.txt", so a
                         // compressed folder keeps its inner layout.
-                        string entryname = s.Replace(m_currentRoot + Path.DirectorySeparatorChar, "").Replace(@"\", "/");
+                        string entryname = s.Replace(m_currentRoot.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, "").Replace(@"\", "/");
                         arc.CreateEntryFromFile(s, entryname, CompressionLevel.Optimal);
                     }
                 }
@@ -1121,7 +1123,7 @@ namespace KWICFinder4
                 string unZipName = Path.GetFileNameWithoutExtension(selectedFile);
                 int num = 1;
                 // Extraction goes to a new folder named after the archive, numbered from "(2)" if
-                // that name is already used. Extraction errors are discarded.
+                // that name is already used. An extraction error is shown.
                 while (Directory.Exists(Path.Combine(m_currentRoot, unZipName)))
                 {
                     num++;
@@ -1131,13 +1133,17 @@ namespace KWICFinder4
                 {
                     ZipFile.ExtractToDirectory(selectedFile, Path.Combine(m_currentRoot, unZipName));
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
         }
 
         private void copyPathToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The selected full paths go to the clipboard as text, one per line.
+            if (listView1.SelectedItems.Count == 0) return;
             Clipboard.Clear();
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             foreach (ListViewItem sel in listView1.SelectedItems)

@@ -117,7 +117,7 @@ namespace KWICFinder4
             if (g_filename != null && !g_readOnly && textBox1.Modified)
             {
                 if (g_adjustLF) textBox1.Text = textBox1.Text.Replace(" \n", "\n");
-                if (g_enc == Encoding.Unicode || g_enc == Encoding.UTF32)
+                if (g_enc == Encoding.Unicode)
                 {
                     textBox1.SaveFile(g_filename, RichTextBoxStreamType.UnicodePlainText);
                 }
@@ -129,23 +129,25 @@ namespace KWICFinder4
                 {
                     // A StreamWriter given no encoding writes UTF-8 without a byte order mark.
                     // Passing Encoding.UTF8 would add one.
-                    StreamWriter writer = new StreamWriter(g_filename, false);
-                    // Line breaks are turned back into "\r\n" here, because the control's text
-                    // uses "\n" alone.
-                    writer.Write(textBox1.Text.Replace("\n","\r\n"));
-                    writer.Close();
+                    using (StreamWriter writer = new StreamWriter(g_filename, false))
+                    {
+                        // Line breaks are turned back into "\r\n" here, because the control's
+                        // text uses "\n" alone.
+                        writer.Write(textBox1.Text.Replace("\n","\r\n"));
+                    }
                 }
                 else
                 {
-                    StreamWriter writer = new StreamWriter(g_filename, false, g_enc);
-                    writer.Write(textBox1.Text.Replace("\n", "\r\n"));
-                    writer.Close();
+                    using (StreamWriter writer = new StreamWriter(g_filename, false, g_enc))
+                    {
+                        writer.Write(textBox1.Text.Replace("\n", "\r\n"));
+                    }
                 }
             }
             // The flag is cleared and the event raised even when nothing was written. This also
             // happens when the pane is read-only or has no file.
             textBox1.Modified = false;
-            ModifiedChanged(textBox1.Modified);
+            if (ModifiedChanged != null) ModifiedChanged(textBox1.Modified);
         }
         public void SetReadOnly(bool readOnly)
         {

@@ -279,22 +279,27 @@ namespace KWICFinder4
                 // that exact instance.
                 if (this.g_enc == System.Text.Encoding.UTF8)
                 {
-                    StreamWriter sw = new StreamWriter(this.g_filename, false);
-                    sw.Write(this.azukiControl1.Text);
-                    sw.Close();
+                    using (StreamWriter sw = new StreamWriter(this.g_filename, false))
+                    {
+                        sw.Write(this.azukiControl1.Text);
+                    }
 
                 }
                 else
                 {
-                    StreamWriter sw = new StreamWriter(this.g_filename, false, this.g_enc);
-                    sw.Write(this.azukiControl1.Text);
-                    sw.Close();
+                    using (StreamWriter sw = new StreamWriter(this.g_filename, false, this.g_enc))
+                    {
+                        sw.Write(this.azukiControl1.Text);
+                    }
                 }
 
                 Form1.GetMruManager().AddRecentFile(this.g_filename);
             }
             this.azukiControl1.Document.IsDirty = false;
-            this.ModifiedChanged(this.azukiControl1.Document.IsDirty);
+            if (this.ModifiedChanged != null)
+            {
+                this.ModifiedChanged(this.azukiControl1.Document.IsDirty);
+            }
 
         }
         /// <summary>
@@ -406,16 +411,18 @@ namespace KWICFinder4
 
             foreach (KWICInfo info in matchInfo)
             {
-                // Only the start offset is checked against the document length.
+                // A hit that starts past the document is skipped, and one cut off at maxText is
+                // marked up to the document's end.
                 if (this.azukiControl1.Document.Length > info.Offset)
                 {
+                    int end = Math.Min(info.Offset + info.MatchString.Length, this.azukiControl1.Document.Length);
                     if (this.azukiControl1.Highlighter != null)
                     {
-                        this.azukiControl1.Document.Mark(info.Offset, info.Offset + info.MatchString.Length, 0);
+                        this.azukiControl1.Document.Mark(info.Offset, end, 0);
                     }
                     else
                     {
-                        for (int i = info.Offset; i < info.Offset + info.MatchString.Length; i++)
+                        for (int i = info.Offset; i < end; i++)
                         {
                             this.azukiControl1.Document.SetCharClass(i, CharClass.Keyword3);
                         }
@@ -690,6 +697,7 @@ namespace KWICFinder4
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -755,6 +763,7 @@ namespace KWICFinder4
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

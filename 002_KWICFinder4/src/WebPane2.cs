@@ -51,7 +51,7 @@ namespace KWICFinder4
       // Null or empty input is replaced, so NavigateToString always gets a non-empty string.
       if (html == null || html.Length == 0)
       {
-        html = "about:blank";
+        html = "<html></html>";
       }
       webView21.NavigateToString(html);
     }
@@ -66,7 +66,7 @@ namespace KWICFinder4
 
       if (urlString.Length == 0)
       {
-        webView21.NavigateToString("about:blank");
+        webView21.Source = new Uri("about:blank");
         return;
       }
 

@@ -63,7 +63,7 @@ namespace KWICFinder4 {
                         }
                         var cmd = new OleDbCommand();
                         cmd.Connection = cnn;
-                        cmd.CommandText = "SELECT" + topstr + " System.ItemURL FROM systemindex WHERE "+kwstr+" ORDER BY Rank ";                        
+                        cmd.CommandText = "SELECT" + topstr + " System.ItemURL FROM systemindex WHERE "+kwstr+" ORDER BY Rank DESC";                        
                         OleDbDataReader reader = cmd.ExecuteReader();                        
                         while (reader.Read()){
                             string path = reader.GetString(0);

@@ -254,6 +254,7 @@ namespace KWICFinder4.Tests
         {
             string dir = App.TempDir();
             File.WriteAllText(Path.Combine(dir, "a.txt"), "one foo\ntwo\nthree Foo foo\n");
+            File.WriteAllText(Path.Combine(dir, "a.cs"), "foo\n");
             File.WriteAllText(Path.Combine(dir, "b.log"), "foo\n");
             Directory.CreateDirectory(Path.Combine(dir, "sub"));
             File.WriteAllText(Path.Combine(dir, "sub", "c.txt"), "foo\n");
@@ -271,7 +272,7 @@ namespace KWICFinder4.Tests
                     .Answer("OK")
                     .On<GrepAndReplaceDialog>(d =>
                     {
-                        App.Field<TextBox>(d, "extTextBox").Text = "*.txt";
+                        App.Field<TextBox>(d, "extTextBox").Text = "*.txt;*.cs";
                         App.Field<TextBox>(d, "findTextBox").Text = "foo";
                         App.Field<TextBox>(d, "replaceTextBox").Text = "bar";
                         App.Field<CheckBox>(d, "ignoreCaseCheckBox").Checked = false;
@@ -291,14 +292,26 @@ namespace KWICFinder4.Tests
                 byte[] bytes = File.ReadAllBytes(Path.Combine(dir, "a.txt"));
                 Assert.Equal(new byte[] { 0xFF, 0xFE }, bytes.Take(2));
                 Assert.Equal("one bar\ntwo\nthree Foo bar\n", Encoding.Unicode.GetString(bytes, 2, bytes.Length - 2));
-                Assert.Equal("one foo\ntwo\nthree Foo foo\n", File.ReadAllText(Path.Combine(dir, "a.BAK")));
+                Assert.Equal("one foo\ntwo\nthree Foo foo\n", File.ReadAllText(Path.Combine(dir, "a.txt.BAK")));
+                Assert.Equal("foo\n", File.ReadAllText(Path.Combine(dir, "a.cs.BAK")));
                 Assert.Equal("foo\n", File.ReadAllText(Path.Combine(dir, "b.log")));
                 Assert.Equal("foo\n", File.ReadAllText(Path.Combine(dir, "sub", "c.txt")));
-                Assert.False(File.Exists(Path.Combine(dir, "b.BAK")));
+                Assert.False(File.Exists(Path.Combine(dir, "b.log.BAK")));
 
-                string console = App.Field<TextBox>(App.Field<ConsolePane>(form, "m_ConsolePane"), "textBox1").Text;
-                Assert.Contains("a.txt", console);
-                Assert.DoesNotContain("c.txt", console);
+                TextBox console = App.Field<TextBox>(App.Field<ConsolePane>(form, "m_ConsolePane"), "textBox1");
+                Assert.Contains("a.txt", console.Text);
+                Assert.DoesNotContain("c.txt", console.Text);
+
+                // A file held open by another program is reported, and the rest are still replaced.
+                using (new FileStream(Path.Combine(dir, "a.cs"), FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    App.Field<System.ComponentModel.BackgroundWorker>(form, "g_ReplaceBackgroundWorker")
+                        .RunWorkerAsync(new ReplaceInfo(dir, "*.cs;*.txt", "bar|foo", "baz", true, false, true, false, 0, 0));
+                    App.PumpUntil(() => !App.Field<System.ComponentModel.BackgroundWorker>(form, "g_ReplaceBackgroundWorker").IsBusy);
+                    App.Pump();
+                }
+                Assert.Equal("baz\n", File.ReadAllText(Path.Combine(dir, "sub", "c.txt")));
+                Assert.Contains(Path.Combine(dir, "a.cs") + " : ", console.Text);
             }
             finally
             {

@@ -75,6 +75,39 @@ namespace KWICFinder4.Tests
         }
 
         [Fact]
+        public void AFileSelectedWhileTheOneBeforeIsStillConvertedIsTheOneThatStaysShown()
+        {
+            string dir = App.TempDir();
+            string filter = Doc.Write(dir, "slow.sh", "#!/bin/sh\nsleep 2\ncat \"$1\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + filter).WaitForExit();
+            string newer = Doc.Write(dir, "newer.txt", "newer text");
+            Form1 form = App.Start();
+            try
+            {
+                App.Field<Dictionary<string, string>>(form, "g_filter")[".slow"] = filter;
+                // The older file's text comes in after the newer one's and must not replace it.
+                Action newerStays = () =>
+                {
+                    Pump(() => TextOf(form) == "newer text");
+                    DateTime converted = DateTime.Now.AddSeconds(3);
+                    App.PumpUntil(() => DateTime.Now > converted);
+                    Assert.Equal("newer text", TextOf(form));
+                    Assert.Equal(newer, App.Field<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
+                };
+                App.Call(form, "listPane_SelectItem", Doc.Write(dir, "a.slow", "older text"));
+                App.Call(form, "listPane_SelectItem", newer);
+                newerStays();
+                App.Call(form, "KWICPane_SelectItem", Doc.Write(dir, "b.slow", "older text"), 0, 1);
+                App.Call(form, "KWICPane_SelectItem", newer, 0, 1);
+                newerStays();
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void FilesOfTheIFilterListAreReadThroughFilterReader()
         {
             string dir = App.TempDir();

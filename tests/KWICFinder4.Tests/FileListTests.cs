@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -256,6 +257,64 @@ namespace KWICFinder4.Tests
                 pane.DoDeleteFiles();
 
                 Assert.Equal(new[] { Path.Combine(dir, "keep.txt") }, Directory.GetFileSystemEntries(dir));
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void CopyPathPutsTheSelectedPathsOnTheClipboardAndNothingWhenNoneIsSelected()
+        {
+            string dir = App.TempDir();
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "a");
+            File.WriteAllText(Path.Combine(dir, "b.txt"), "b");
+            Form1 form = App.Start();
+            try
+            {
+                ListPane pane = App.Field<ListPane>(form, "m_ListPane");
+                Open(form, dir);
+                Select(pane.GetListView(), "a.txt", "b.txt");
+                App.Call(pane, "copyPathToolStripMenuItem_Click", null, EventArgs.Empty);
+                string copied = Path.Combine(dir, "a.txt") + Environment.NewLine + Path.Combine(dir, "b.txt") + Environment.NewLine;
+                Assert.Equal(copied, Clipboard.GetText());
+
+                Select(pane.GetListView());
+                App.Call(pane, "copyPathToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(copied, Clipboard.GetText());
+            }
+            finally
+            {
+                Clipboard.Clear();
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void EditHandsTheEditorTheLineOfTheHitAndItsPathAsOneArgument()
+        {
+            string dir = Path.Combine(App.TempDir(), "with space");
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "hit.txt");
+            File.WriteAllText(file, "hit");
+            string args = Path.Combine(dir, "args.txt");
+            string editor = Path.Combine(dir, "editor.sh");
+            File.WriteAllText(editor, "#!/bin/sh\nprintf '%s\\n' \"$@\" > \"" + args + ".new\"\nmv \"" + args + ".new\" \"" + args + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + editor + "\"").WaitForExit();
+            Form1 form = App.Start();
+            try
+            {
+                typeof(Form1).GetField("m_editorPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, editor);
+                // The options place the line and the path; without %f the path comes last.
+                foreach (string options in new[] { "+%d %f", "" })
+                {
+                    typeof(Form1).GetField("m_editorOpt", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, options);
+                    File.Delete(args);
+                    App.Call(form, "KWICPane_EditFile", file, 3);
+                    App.PumpUntil(() => File.Exists(args));
+                    Assert.Equal((options.Length > 0 ? "+3\n" : "") + file + "\n", File.ReadAllText(args));
+                }
             }
             finally
             {

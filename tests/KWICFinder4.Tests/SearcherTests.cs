@@ -137,6 +137,39 @@ namespace KWICFinder4.Tests
             }
         }
 
+        [Fact]
+        public void GrepListWritesTheLineOfEachHitWithTheLinesBefore()
+        {
+            string dir = App.TempDir();
+            File.WriteAllText(Path.Combine(dir, "lead.txt"), "ab\nfox");
+            File.WriteAllText(Path.Combine(dir, "blank.txt"), "\nfox");
+            Form1 form = StartOn(dir, new SearchOptions { ExtPat = "*.txt" });
+            try
+            {
+                App.Field<ToolStripComboBox>(form, "searchToolStripComboBox").Text = "fox";
+                App.Call(form, "DoSearch");
+                App.WaitForSearch(form);
+                foreach (var setting in new Dictionary<string, object> { { "m_GrepOverlap", 1 }, { "m_GrepLineNum", true }, { "m_GrepFullPath", false }, { "m_GrepExtension", true }, { "m_GrepSeparator", "--" } })
+                    typeof(Form1).GetField(setting.Key, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, setting.Value);
+
+                string list = App.Field<string>(form, "m_AppDataPath") + "\\grep.txt";
+                App.Call(form, "grepListToolStripMenuItem_Click_1", null, EventArgs.Empty);
+                // The list is written in the background; it is whole once its writer lets go of it.
+                string text = null;
+                App.PumpUntil(() =>
+                {
+                    try { return (text = File.ReadAllText(list)).Split('\n').Length > 8; }
+                    catch (IOException) { return false; }
+                });
+                Assert.Contains("--\nlead.txt\n1 : ab\n2 : fox\n", text);
+                Assert.Contains("--\nblank.txt\n1 : \n2 : fox\n", text);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
         [Theory]
         [InlineData(932, 932)]
         [InlineData(51932, 51932)]

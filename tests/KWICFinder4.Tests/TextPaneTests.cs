@@ -39,6 +39,11 @@ namespace KWICFinder4.Tests
             App.Settings()["TextControl"] = 0u;
         }
 
+        static void CodePage(int codePage)
+        {
+            typeof(Form1).GetField("m_CodePage", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, codePage);
+        }
+
         static dynamic Pane(Form1 form)
         {
             return App.Field<object>(form, "m_TextPane");
@@ -131,6 +136,8 @@ namespace KWICFinder4.Tests
         public void EditModeTypingAndSaveWriteTheFileInItsEncoding(uint textControl)
         {
             string path = Write("edit.txt", Sjis.GetBytes("東京\r\n大阪\r\n"));
+            byte[] bom32 = Encoding.UTF32.GetPreamble();
+            string path32 = Write("edit32.txt", bom32.Concat(Encoding.UTF32.GetBytes("東京\r\n")).ToArray());
             Form1 form = Start(textControl);
             try
             {
@@ -148,9 +155,19 @@ namespace KWICFinder4.Tests
                 Menu(form, "saveToolStripMenuItem_Click");
                 Assert.Equal(Sjis.GetBytes("東京都\r\n大阪\r\n"), File.ReadAllBytes(path));
                 Assert.Equal("Editable", Label(form));
+
+                // Read as UTF-32, the code page that the settings can name, it is saved as UTF-32.
+                CodePage(12000);
+                Open(form, path32);
+                Menu(form, "editableToolStripMenuItem_Click");
+                box.Select(2, 0);
+                box.SelectedText = "都";
+                Menu(form, "saveToolStripMenuItem_Click");
+                Assert.Equal(bom32.Concat(Encoding.UTF32.GetBytes("東京都\r\n")), File.ReadAllBytes(path32));
             }
             finally
             {
+                CodePage(0);
                 Close(form);
             }
         }
