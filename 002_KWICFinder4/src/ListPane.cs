@@ -621,6 +621,8 @@ namespace KWICFinder4
         private void listView1_KeyUp(object sender, KeyEventArgs e)
         {
             ListView listview = (ListView)sender;
+            // The Escape that cancels a rename ends the wait for the rename's Enter.
+            if (e.KeyCode == Keys.Escape) inLabelEditing = false;
             if (e.KeyCode == Keys.Return)
             {
                 // The Enter that commits a rename also raises KeyUp. The flag swallows that one
