@@ -238,7 +238,7 @@ namespace KWICFinder4
             return SHFileOperation(ref op);
         }
 
-        private static int ShowError(Exception ex)
+        internal static int ShowError(Exception ex)
         {
             MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             return -1;

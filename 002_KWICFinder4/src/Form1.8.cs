@@ -259,7 +259,7 @@ namespace KWICFinder4
 						}
 						catch (Exception ex0)
 						{
-							MessageBox.Show(ex0.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+							FileUtil.ShowError(ex0);
 						}
 					}
 				}

@@ -792,7 +792,7 @@ namespace KWICFinder4
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    FileUtil.ShowError(ex);
                     e.CancelEdit = true;
                 }
             }
@@ -1137,7 +1137,7 @@ namespace KWICFinder4
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    FileUtil.ShowError(ex);
                 }
             }
         }

@@ -697,7 +697,7 @@ namespace KWICFinder4
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                FileUtil.ShowError(ex);
             }
         }
 
@@ -763,7 +763,7 @@ namespace KWICFinder4
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                FileUtil.ShowError(ex);
             }
         }
 
