@@ -76,11 +76,11 @@ namespace KWICFinder4 {
 		private void connectToolStripMenuItem_Click(object sender, EventArgs e) {
 			// The zero window handle gives the dialog no owner, and resource type 1 (disk) limits
 			// it to drive mappings.
-			WNetConnectionDialog(0, 1);
+			WNetConnectionDialog(0, RESOURCETYPE_DISK);
 		}
 
 		private void disconnectToolStripMenuItem_Click(object sender, EventArgs e) {
-			WNetDisconnectDialog(0, 1);
+			WNetDisconnectDialog(0, RESOURCETYPE_DISK);
 		}
 
 		private void helpToolStripMenuItem1_Click(object sender, EventArgs e) {

@@ -24,7 +24,7 @@ namespace KWICFinder4
             if (length >= m_MaxText * 1024)
                 str = ">" + m_MaxText.ToString() + " KB";
             else
-                if (length < WM_USER)
+                if (length < 1024)
                     str = length.ToString() + " Bytes";
                 else
                     if (length < 1024 * 1024)

@@ -240,7 +240,7 @@ namespace KWICFinder4
             }
             // This message arrives only after AddClipboardFormatListener has been called in the
             // constructor. It is consumed here and not passed to base.WndProc.
-            if (m.Msg == 0x031D) // WM_CLIPBOARDUPDATE
+            if (m.Msg == Win32ClipBoard.WM_CLIPBOARDUPDATE)
             {
                 onUpdateClipboard();
                 return;

@@ -128,9 +128,9 @@ namespace KWICFinder4
             //
             //	マネージャにこっそり渡していた列ヘッダーの数がミスマッチの為、列数を指定する
             //
-            ColumnHeader[] ch = new ColumnHeader[5];
+            ColumnHeader[] ch = new ColumnHeader[NCOLUMNS];
 
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < NCOLUMNS; i++)
             {
                 ch[i] = new ColumnHeader();
             }
