@@ -24,7 +24,7 @@ public partial class Form1
 			return;
 		}
 		// Bound at run time, so a pane without GetEncoding throws only when the menu opens.
-		Encoding character_encoding_ = ((dynamic)m_TextPane).GetEncoding();
+		Encoding character_encoding_ = m_TextPane.GetEncoding();
 		// Encoding does not overload ==, so these tests compare references and match only the very
 		// instances these calls return.
 		if (character_encoding_ == Encoding.Unicode || character_encoding_ == Encoding.GetEncoding("UTF-16"))
@@ -65,7 +65,7 @@ public partial class Form1
 		}
 
 		// A read-only pane or a null encoding disables every entry.
-		bool all_enabled = (!((dynamic)m_TextPane).GetReadOnly()) && (character_encoding_ != null);
+		bool all_enabled = !m_TextPane.GetReadOnly() && (character_encoding_ != null);
 		uTF16ToolStripMenuItem2.Enabled = all_enabled;
 		uTF8ToolStripMenuItem2.Enabled = all_enabled;
 		shiftJISToolStripMenuItem2.Enabled = all_enabled;
@@ -83,7 +83,7 @@ public partial class Form1
 		Encoding encoding16le = Encoding.Unicode;
 		if (m_TextPane != null)
 		{
-			((dynamic)m_TextPane).SetEncoding(encoding16le);
+			m_TextPane.SetEncoding(encoding16le);
 		}
 		// The label changes whether or not a pane took the encoding.
 		toolStripDropDownButton2.Text = encoding16le.EncodingName;
@@ -94,7 +94,7 @@ public partial class Form1
 		Encoding encodingUTF8 = Encoding.UTF8;
 		if (m_TextPane != null)
 		{
-			((dynamic)m_TextPane).SetEncoding(encodingUTF8);
+			m_TextPane.SetEncoding(encodingUTF8);
 		}
 		toolStripDropDownButton2.Text = encodingUTF8.EncodingName;
 	}
@@ -105,7 +105,7 @@ public partial class Form1
 		Encoding encodingShiftJIS = Encoding.GetEncoding("shift_jis");
 		if (m_TextPane != null)
 		{
-			((dynamic)m_TextPane).SetEncoding(encodingShiftJIS);
+			m_TextPane.SetEncoding(encodingShiftJIS);
 		}
 		toolStripDropDownButton2.Text = encodingShiftJIS.EncodingName;
 	}
@@ -115,7 +115,7 @@ public partial class Form1
 		Encoding encodingEUC_JP = Encoding.GetEncoding("euc-jp");
 		if (m_TextPane != null)
 		{
-			((dynamic)m_TextPane).SetEncoding(encodingEUC_JP);
+			m_TextPane.SetEncoding(encodingEUC_JP);
 		}
 		toolStripDropDownButton2.Text = encodingEUC_JP.EncodingName;
 	}
@@ -125,7 +125,7 @@ public partial class Form1
 		Encoding encodingISO_2022_JP = Encoding.GetEncoding("iso-2022-jp");
 		if (m_TextPane != null)
 		{
-			((dynamic)m_TextPane).SetEncoding(encodingISO_2022_JP);
+			m_TextPane.SetEncoding(encodingISO_2022_JP);
 		}
 		toolStripDropDownButton2.Text = encodingISO_2022_JP.EncodingName;
 	}

@@ -28,9 +28,9 @@ namespace KWICFinder4
                     str = length.ToString() + " Bytes";
                 else
                     if (length < 1024 * 1024)
-                        str = ((float)length / 1024f).ToString("#.##") + " KB";
+                        str = (length / 1024f).ToString("#.##") + " KB";
                     else
-                        str = ((float)length / (1024f * 1024f)).ToString("#.##") + " MB";
+                        str = (length / (1024f * 1024f)).ToString("#.##") + " MB";
             return str;
         }
 

@@ -126,7 +126,7 @@ namespace KWICFinder4
                 ScreenExtensions.GetDpi(Screen.FromControl(this), DpiType.Effective, out dpiX, out dpiY);
                 // 96 DPI is 100 percent. At 144 DPI the scale is 1.5, so the 40-pixel line column
                 // becomes 60.
-                d = (double)dpiX / 96.0;
+                d = dpiX / 96.0;
             }
             catch
             {
@@ -221,7 +221,7 @@ namespace KWICFinder4
             // Only the first selected item is used. The same holds for edit and select.
             foreach (ListViewItem item in listView1.SelectedItems)
             {
-                string path = (string)item.SubItems[5].Text;
+                string path = item.SubItems[5].Text;
                 // The folder and name columns are joined back into one path. A folder ending in
                 // '|' is joined directly, e.g. "a|" + "b.txt" gives "a|b.txt". Any other folder
                 // gets a backslash, e.g. "C:\x" + "y.txt" gives "C:\x\y.txt". The same rule is
@@ -250,7 +250,7 @@ namespace KWICFinder4
                 int line = int.Parse(strs[1]);
                 int matchlen = item.SubItems[2].Text.Length;
 
-                string path = (string)item.SubItems[5].Text;
+                string path = item.SubItems[5].Text;
                 if (!path.EndsWith("|"))
                     path += "\\";
 
@@ -283,7 +283,7 @@ namespace KWICFinder4
                 int offset = int.Parse(strs[0]);
                 int line = int.Parse(strs[1]);
 
-                string path = (string)item.SubItems[5].Text;
+                string path = item.SubItems[5].Text;
                 if (!path.EndsWith("|"))
                     path += "\\";
 
@@ -318,7 +318,7 @@ namespace KWICFinder4
                 // text.
                 int matchlen = item.SubItems[2].Text.Length;
 
-                string path = (string)item.SubItems[5].Text;
+                string path = item.SubItems[5].Text;
                 if (!path.EndsWith("|"))
                     path += Path.DirectorySeparatorChar;
 
@@ -426,13 +426,13 @@ namespace KWICFinder4
             // Unlike open and edit, this shows properties for every selected item.
             foreach (ListViewItem item in listView1.SelectedItems)
             {
-                string path = (string)item.SubItems[5].Text;
+                string path = item.SubItems[5].Text;
                 if (!path.EndsWith("|"))
                     path += "\\";
 
                 path += item.SubItems[4].Text;
 
-                FileUtil.ObjectProperties((uint)(2), path);
+                FileUtil.ObjectProperties(2, path);
             }
         }
 

@@ -113,7 +113,7 @@ namespace KWICFinder4
             // pre-text 200 px wide and a 6 px space, that is 100 px, or 16 spaces. If the pre-text
             // is wider than that, no padding is added.
             int val1 = (int)((this.Width * 0.30) - sz.Width);
-            int val2 = (int)(val1 / sz3.Width);
+            int val2 = val1 / sz3.Width;
             string spc = val2 > 0 ? new string(' ', val2) : "";
             // The line number is right-aligned in 5 characters. words[2] is exactly MatchString,
             // and its length becomes the selection length.
