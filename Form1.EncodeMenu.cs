@@ -24,48 +24,48 @@ public partial class Form1
 			return;
 		}
 		// Bound at run time, so a pane without GetEncoding throws only when the menu opens.
-		Encoding character_encoding_ = m_TextPane.GetEncoding();
+		Encoding encoding = m_TextPane.GetEncoding();
 		// Encoding does not overload ==, so these tests compare references and match only the very
 		// instances these calls return.
-		if (character_encoding_ == Encoding.Unicode || character_encoding_ == Encoding.GetEncoding("UTF-16"))
+		if (encoding == Encoding.Unicode || encoding == Encoding.GetEncoding("UTF-16"))
 		{
 			uTF16ToolStripMenuItem2.Checked = true;
 		}
-		else if (character_encoding_ == Encoding.UTF8)
+		else if (encoding == Encoding.UTF8)
 		{
 			uTF8ToolStripMenuItem2.Checked = true;
 		}
-		else if (character_encoding_ == Encoding.GetEncoding("shift_jis"))
+		else if (encoding == Encoding.GetEncoding("shift_jis"))
 		{
 			shiftJISToolStripMenuItem2.Checked = true;
 		}
-		else if (character_encoding_ == Encoding.GetEncoding("euc-jp"))
+		else if (encoding == Encoding.GetEncoding("euc-jp"))
 		{
 			eUCJPToolStripMenuItem2.Checked = true;
 		}
-		else if (character_encoding_ == Encoding.GetEncoding("iso-2022-jp"))
+		else if (encoding == Encoding.GetEncoding("iso-2022-jp"))
 		{
 			iso2022jpToolStripMenuItem2.Checked = true;
 		}
-		else if (character_encoding_ == Encoding.ASCII)
+		else if (encoding == Encoding.ASCII)
 		{
 			aSCIIToolStripMenuItem2.Checked = true;
 		}
-		else if (character_encoding_ == Encoding.GetEncoding("gb2312"))
+		else if (encoding == Encoding.GetEncoding("gb2312"))
 		{
 			gb2312ToolStripMenuItem2.Checked = true;
 		}
-		else if (character_encoding_ == Encoding.GetEncoding("big5"))
+		else if (encoding == Encoding.GetEncoding("big5"))
 		{
 			big5ToolStripMenuItem2.Checked = true;
 		}
-		else if (character_encoding_ == Encoding.GetEncoding("ks_c_5601-1987"))
+		else if (encoding == Encoding.GetEncoding("ks_c_5601-1987"))
 		{
 			ksc56011987ToolStripMenuItem2.Checked = true;
 		}
 
 		// A read-only pane or a null encoding disables every entry.
-		bool all_enabled = !m_TextPane.GetReadOnly() && (character_encoding_ != null);
+		bool all_enabled = !m_TextPane.GetReadOnly() && (encoding != null);
 		uTF16ToolStripMenuItem2.Enabled = all_enabled;
 		uTF8ToolStripMenuItem2.Enabled = all_enabled;
 		shiftJISToolStripMenuItem2.Enabled = all_enabled;

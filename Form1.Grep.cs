@@ -145,8 +145,8 @@ namespace KWICFinder4
             {
                 foreach (string path in Directory.GetFiles(dir))
                 {
-                    string xtemp1 = System.IO.Path.GetExtension(path);
-                    if (extCheck(xtemp1.ToLower()))
+                    string ext = System.IO.Path.GetExtension(path);
+                    if (extCheck(ext.ToLower()))
                     {
                         try
                         {
@@ -526,7 +526,7 @@ namespace KWICFinder4
         /// </summary>
         public static async void MakeGrepList(Searcher searcher, string outpath, Encoding encoding, string separator, int overlap, bool grepLineNum, bool grepFullPath, bool grepExtension)
         {
-            string _TempPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\KWICFinder4\\Temp";
+            string tempPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\KWICFinder4\\Temp";
             List<GrepInfo> gList = searcher.GetGrepInfo();
             using (StreamWriter sw = new StreamWriter(outpath, false, encoding))
             foreach (GrepInfo ginfo in gList)
@@ -544,7 +544,7 @@ namespace KWICFinder4
                         sw.WriteLine(Path.GetFileNameWithoutExtension(ginfo.Path));
                 }
 
-                string fync = null;
+                string text = null;
                 string filepath = ginfo.Path;
                 char[] del = { '|' };
                 // A path of the form "archive|entry" names a file inside an archive. The entry is
@@ -562,49 +562,49 @@ namespace KWICFinder4
                     string lpath = Path.GetFileName(filepath);
                     // The extraction folder is named only by the archive's file name, so archives
                     // with the same name in different folders share one temp folder.
-                    if (!Directory.Exists(_TempPath + "\\" + lpath))
+                    if (!Directory.Exists(tempPath + "\\" + lpath))
                     {
-                        Directory.CreateDirectory(_TempPath + "\\" + lpath);
+                        Directory.CreateDirectory(tempPath + "\\" + lpath);
                     }
-                    Archiver.Extract(filepath, zipEntry, _TempPath + "\\" + lpath);
-                    filepath = _TempPath + "\\" + lpath + "\\" + zipEntry.Replace('/', '\\');
+                    Archiver.Extract(filepath, zipEntry, tempPath + "\\" + lpath);
+                    filepath = tempPath + "\\" + lpath + "\\" + zipEntry.Replace('/', '\\');
                 }
 
 
                 //ファイルの読込
-                string xext = Path.GetExtension(filepath.ToLower());
+                string ext = Path.GetExtension(filepath.ToLower());
                 char[] delimiter = { ',' };
                 // The IFilter list is split on ',' and compared against the lower-cased extension
                 // including its dot, so entries only match in the form ".ext".
                 string[] iFilterExtList = searcher.GetSearchOptions().iFilterExt.Split(delimiter);
-                var extTester = searcher.GetFilter(xext);
-                if (extTester!=null)
+                var filter = searcher.GetFilter(ext);
+                if (filter!=null)
                 {
-                    fync = await Task.Run(() => searcher.GetTextExtFilter(filepath, extTester));
+                    text = await Task.Run(() => searcher.GetTextExtFilter(filepath, filter));
                 }
-                else if (Array.IndexOf(iFilterExtList, xext) > -1)
+                else if (Array.IndexOf(iFilterExtList, ext) > -1)
                 {
-                    fync = await Task.Run(() => searcher.GetTextIFilter(filepath));
+                    text = await Task.Run(() => searcher.GetTextIFilter(filepath));
                 }
-                else if (Array.IndexOf(searcher.docExtList, xext) > -1 || searcher.GetSearchOptions().HTMLRemoveTag && Array.IndexOf(searcher.htmlExtList, xext) > -1)
+                else if (Array.IndexOf(searcher.docExtList, ext) > -1 || searcher.GetSearchOptions().HTMLRemoveTag && Array.IndexOf(searcher.htmlExtList, ext) > -1)
                 {
-                    fync = await Task.Run(() => searcher.xdoc2txt(filepath));
+                    text = await Task.Run(() => searcher.xdoc2txt(filepath));
                 }
                 else
                 {
                     Encoding encode = Encoding.ASCII;
-                    fync = await Task.Run(()=> Searcher.GetText(filepath, Form1.GetCodePage(), ref encode));
+                    text = await Task.Run(()=> Searcher.GetText(filepath, Form1.GetCodePage(), ref encode));
                     // Only the plain-text reader is guarded against null. The other readers'
                     // results are used as returned.
-                    if (fync == null)
+                    if (text == null)
                     {
-                        fync = "";
+                        text = "";
                     }
                 }
                 //行番号と行を取得
                 //テキストは並び順を保証するためにソート
                 SortedDictionary<int, LineInfo> grepLines = new SortedDictionary<int, LineInfo>();
-                // MatchInfo offsets are used as indexes into fync, so the text must come out
+                // MatchInfo offsets are used as indexes into text, so the text must come out
                 // exactly as the search produced it. The reader chosen above must therefore follow
                 // the same order: extension filter, IFilter list, document list, then plain text.
                 foreach (KWICFinder4.KWICInfo kitem in ginfo.MatchInfo)
@@ -613,17 +613,17 @@ namespace KWICFinder4
                     {
                         //行の先頭オフセットを取得
                         int iStart = kitem.Offset;
-                        while (iStart > 0 && fync[iStart] != '\r' && fync[iStart] != '\n')
+                        while (iStart > 0 && text[iStart] != '\r' && text[iStart] != '\n')
                         {
                             iStart--;
                         }
-                        if (fync[iStart] == '\r' || fync[iStart] == '\n')
+                        if (text[iStart] == '\r' || text[iStart] == '\n')
                         {
                             iStart++;
                         }
                         //行の末尾オフセットを取得
                         int iEnd = iStart;
-                        while (iEnd < fync.Length && fync[iEnd] != '\r' && fync[iEnd] != '\n')
+                        while (iEnd < text.Length && text[iEnd] != '\r' && text[iEnd] != '\n')
                         {
                             iEnd++;
                         }
@@ -642,21 +642,21 @@ namespace KWICFinder4
                             {
                                 //行末の除去
                                 preIndex--;
-                                if (fync[preIndex] == '\n')
+                                if (text[preIndex] == '\n')
                                 {
                                     preIndex--;
                                 }
-                                if (preIndex >= 0 && fync[preIndex] == '\r')
+                                if (preIndex >= 0 && text[preIndex] == '\r')
                                 {
                                     preIndex--;
                                 }
                                 int indexEnd = preIndex + 1;
-                                while (preIndex > 0 && fync[preIndex] != '\r' && fync[preIndex] != '\n')
+                                while (preIndex > 0 && text[preIndex] != '\r' && text[preIndex] != '\n')
                                 {
                                     preIndex--;
                                 }
                                 // The line starts after its line break, or at the start of the text.
-                                if (preIndex < 0 || fync[preIndex] == '\r' || fync[preIndex] == '\n')
+                                if (preIndex < 0 || text[preIndex] == '\r' || text[preIndex] == '\n')
                                 {
                                     preIndex++;
                                 }
@@ -673,19 +673,19 @@ namespace KWICFinder4
                             lineNumber = kitem.LineNumber;
                             // Adds up to overlap following lines. With overlap 2 and a hit on line
                             // 10, lines 11 and 12 are added, fewer if the text ends first.
-                            while (preIndex < fync.Length && lineNumber < kitem.LineNumber + overlap)
+                            while (preIndex < text.Length && lineNumber < kitem.LineNumber + overlap)
                             {
                                 //行末の除去
-                                if (fync[preIndex] == '\r')
+                                if (text[preIndex] == '\r')
                                 {
                                     preIndex++;
                                 }
-                                if (fync[preIndex] == '\n')
+                                if (text[preIndex] == '\n')
                                 {
                                     preIndex++;
                                 }
                                 int indexEnd = preIndex;
-                                while (indexEnd < fync.Length && fync[indexEnd] != '\r' && fync[indexEnd] != '\n')
+                                while (indexEnd < text.Length && text[indexEnd] != '\r' && text[indexEnd] != '\n')
                                 {
                                     indexEnd++;
                                 }
@@ -711,7 +711,7 @@ namespace KWICFinder4
                     {
                         sw.WriteLine("--");
                     }
-                    string lineText = fync.Substring(li.Offset, li.Length);
+                    string lineText = text.Substring(li.Offset, li.Length);
                     if (grepLineNum == true)
                         sw.Write(num.ToString() + " : ");
                     sw.WriteLine(lineText);
@@ -807,13 +807,13 @@ namespace KWICFinder4
         }
         public static async void MakeTags(Searcher searcher, string outpath, Encoding encoding, string separator)
         {
-            string _TempPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\KWICFinder4\\Temp";
+            string tempPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\KWICFinder4\\Temp";
             List<GrepInfo> gList = searcher.GetGrepInfo();
             using (StreamWriter sw = new StreamWriter(outpath, false, encoding))
             foreach (GrepInfo ginfo in gList)
             {
                 sw.WriteLine(separator);
-                string fync = null;
+                string text = null;
                 string filepath = ginfo.Path;
                 char[] del = { '|' };
                 string[] zips = filepath.Split(del);
@@ -827,38 +827,38 @@ namespace KWICFinder4
                 {
                     //zip内の抽出
                     string lpath = Path.GetFileName(filepath);
-                    if (!Directory.Exists(_TempPath + "\\" + lpath))
+                    if (!Directory.Exists(tempPath + "\\" + lpath))
                     {
-                        Directory.CreateDirectory(_TempPath + "\\" + lpath);
+                        Directory.CreateDirectory(tempPath + "\\" + lpath);
                     }
-                    Archiver.Extract(filepath, zipEntry, _TempPath + "\\" + lpath);
-                    filepath = _TempPath + "\\" + lpath + "\\" + zipEntry.Replace('/', '\\');
+                    Archiver.Extract(filepath, zipEntry, tempPath + "\\" + lpath);
+                    filepath = tempPath + "\\" + lpath + "\\" + zipEntry.Replace('/', '\\');
                 }
 
                 //ファイルの読込
-                string xext = Path.GetExtension(filepath.ToLower());
+                string ext = Path.GetExtension(filepath.ToLower());
                 char[] delimiter = { ',' };
                 string[] iFilterExtList = searcher.GetSearchOptions().iFilterExt.Split(delimiter);
-                var extTester = searcher.GetFilter(xext);
-                if (extTester != null)
+                var filter = searcher.GetFilter(ext);
+                if (filter != null)
                 {
-                    fync = await Task.Run(() => searcher.GetTextExtFilter(filepath, extTester));
+                    text = await Task.Run(() => searcher.GetTextExtFilter(filepath, filter));
                 }
-                else if (Array.IndexOf(iFilterExtList, xext) > -1)
+                else if (Array.IndexOf(iFilterExtList, ext) > -1)
                 {
-                    fync = await Task.Run(() => searcher.GetTextIFilter(filepath));
+                    text = await Task.Run(() => searcher.GetTextIFilter(filepath));
                 }
-                else if (Array.IndexOf(searcher.docExtList, xext) > -1 || searcher.GetSearchOptions().HTMLRemoveTag && Array.IndexOf(searcher.htmlExtList, xext) > -1)
+                else if (Array.IndexOf(searcher.docExtList, ext) > -1 || searcher.GetSearchOptions().HTMLRemoveTag && Array.IndexOf(searcher.htmlExtList, ext) > -1)
                 {
-                    fync = await Task.Run(() => searcher.xdoc2txt(filepath));
+                    text = await Task.Run(() => searcher.xdoc2txt(filepath));
                 }
                 else
                 {
                     Encoding encode = Encoding.ASCII;
-                    fync = await Task.Run(() => Searcher.GetText(filepath, Form1.GetCodePage(), ref encode));
-                    if (fync == null)
+                    text = await Task.Run(() => Searcher.GetText(filepath, Form1.GetCodePage(), ref encode));
+                    if (text == null)
                     {
-                        fync = "";
+                        text = "";
                     }
                 }
 
@@ -867,21 +867,21 @@ namespace KWICFinder4
                 {
                     //行の先頭オフセットを取得
                     int iStart = kitem.Offset;
-                    while (iStart > 0 && fync[iStart] != '\r' && fync[iStart] != '\n')
+                    while (iStart > 0 && text[iStart] != '\r' && text[iStart] != '\n')
                     {
                         iStart--;
                     }
-                    if (fync[iStart] == '\r' || fync[iStart] == '\n')
+                    if (text[iStart] == '\r' || text[iStart] == '\n')
                     {
                         iStart++;
                     }
                     //行の末尾オフセットを取得
                     int iEnd = kitem.Offset;
-                    while (iEnd < fync.Length && fync[iEnd] != '\r' && fync[iEnd] != '\n')
+                    while (iEnd < text.Length && text[iEnd] != '\r' && text[iEnd] != '\n')
                     {
                         iEnd++;
                     }
-                    string lineText = fync.Substring(iStart, iEnd - iStart);
+                    string lineText = text.Substring(iStart, iEnd - iStart);
                     // One tag line is written per match, so several hits on a line repeat it. The
                     // path is written as stored, including any "|entry".
                     sw.WriteLine(ginfo.Path + "(" + kitem.LineNumber.ToString() + "):" + lineText);

@@ -108,10 +108,10 @@ namespace KWICFinder4
 
 			// Precedence is environment filter, then iFilter, then document/HTML conversion, then
 			// images, then a raw read. The first match decides.
-			string kwdInstances = g_searcher.GetFilter(ext);
-			if (kwdInstances != null)
+			string filter = g_searcher.GetFilter(ext);
+			if (filter != null)
 			{//text extraction using environment variable
-				text = await Task.Run(() => g_searcher.GetTextExtFilter(path, kwdInstances));
+				text = await Task.Run(() => g_searcher.GetTextExtFilter(path, filter));
 				// A null encoding marks converted text, so the encoding button shows blank.
 				enc = null;
 			}
