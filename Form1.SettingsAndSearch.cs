@@ -92,8 +92,7 @@ namespace KWICFinder4
             m_ShowWhenCheckedFolder = Properties.Settings.Default.ShowWhenCheckedFolder;
             m_TextControl = Properties.Settings.Default.TextControl;
 
-            string str = Properties.Settings.Default.CheckedPaths;
-            g_checkedPaths = UnpackCheckedPaths(str);
+            g_checkedPaths = UnpackCheckedPaths(Properties.Settings.Default.CheckedPaths);
 
             // An empty or missing extension pattern falls back to common office, PDF, HTML, XML
             // and text types.
@@ -219,8 +218,6 @@ namespace KWICFinder4
                 Properties.Settings.Default.MaxText = m_MaxText;
                 Properties.Settings.Default.WordWrap = m_WordWrap;
                 Properties.Settings.Default.PDFViewInBrowser = m_PDFViewInBrowser;
-                Properties.Settings.Default.PDFViewInBrowser = m_PDFViewInBrowser;
-                Properties.Settings.Default.PDFViewInBrowser = m_PDFViewInBrowser;
                 Properties.Settings.Default.ShowsLineNumber = m_LineNumber;
                 Properties.Settings.Default.ShowsHRuler = m_ShowsHRuler;
                 Properties.Settings.Default.DrawsEol = m_DrawsEol;
@@ -247,8 +244,7 @@ namespace KWICFinder4
                 // Checked folders are read from the tree when saving, so the current checks
                 // replace the ones loaded at start.
                 g_checkedPaths = m_Explorer.treeExplorer.CheckedNodeList();
-                string str = PackCheckedPaths(g_checkedPaths);
-                Properties.Settings.Default.CheckedPaths = str;
+                Properties.Settings.Default.CheckedPaths = PackCheckedPaths(g_checkedPaths);
 
                 Properties.Settings.Default.Save();
             }
@@ -534,7 +530,7 @@ namespace KWICFinder4
             {
                 if (g_searchOptions.FullTextSearch)
                 {
-                    List<string> paths = new List<String>(); ;
+                    List<string> paths = new List<String>();
                     // SearchEngine 1 selects HyperEstraier and 0 selects Windows Search. Any other
                     // value leaves paths empty, so FindFiles gets no files.
                     if (g_searchOptions.SearchEngine == 1)
@@ -559,7 +555,7 @@ namespace KWICFinder4
                     // DoSearch passes a String[] here, and array covariance lets it be read as
                     // object[], so the cast gives the checked folder paths.
                     object[] arg = e.Argument as object[];
-                    List<string> paths = new List<String>(); ;
+                    List<string> paths = new List<String>();
                     foreach (string s in arg)
                     {
                         paths.Add(s);
@@ -572,7 +568,7 @@ namespace KWICFinder4
             {
                 if (g_searchOptions.FullTextSearch)
                 {
-                    List<String> paths = new List<String>(); ;
+                    List<String> paths = new List<String>();
                     if (g_searchOptions.SearchEngine == 1)
                     {
                     }
@@ -613,7 +609,7 @@ namespace KWICFinder4
                 else
                 {
                     object[] arg = e.Argument as object[];
-                    List<string> paths = new List<String>(); ;
+                    List<string> paths = new List<String>();
                     foreach (string s in arg)
                     {
                         paths.Add(s);

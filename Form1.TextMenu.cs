@@ -27,7 +27,7 @@ namespace KWICFinder4
                 if (m_TextPane.GetSelectionLength() > 0)
                 {
                     copyToolStripMenuItem.Enabled = true;
-                    cutToolStripMenuItem.Enabled = !m_TextPane.GetReadOnly(); ;
+                    cutToolStripMenuItem.Enabled = !m_TextPane.GetReadOnly();
                 }
                 else
                 {

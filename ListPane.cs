@@ -1057,7 +1057,7 @@ namespace KWICFinder4
             FileUtil.MakeShortCut(destLink, srcName);
 
             FileInfo fi = new FileInfo(destLink);
-            ListViewItem addedItem = AddFileItem(fi);
+            AddFileItem(fi);
         }
 
         private void compressToZipToolStripMenuItem_Click(object sender, EventArgs e)

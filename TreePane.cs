@@ -281,7 +281,7 @@ namespace KWICFinder4
     {
       // Items that act on a node need a selection. Expand and collapse only need the tree to be
       // non-empty.
-      bool isSelected = treeView1.SelectedNode != null ? true : false;
+      bool isSelected = treeView1.SelectedNode != null;
       this.openToolStripMenuItem.Enabled = isSelected;
       this.editToolStripMenuItem.Enabled = isSelected;
       this.copyToolStripMenuItem.Enabled = isSelected;
