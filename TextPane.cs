@@ -677,9 +677,9 @@ namespace KWICFinder4
                             // Regex.Replace is run on the matched substring alone, so group
                             // references in the replacement such as $1 are expanded for this one
                             // hit.
-                            string ana_text = System.Text.RegularExpressions.Regex.Replace(this.azukiControl1.Text.Substring(ret.Begin, ret.End - ret.Begin), keyword, replace, reOptions);
+                            string replacement = System.Text.RegularExpressions.Regex.Replace(this.azukiControl1.Text.Substring(ret.Begin, ret.End - ret.Begin), keyword, replace, reOptions);
                             this.Selection(ret.Begin, ret.End - ret.Begin);
-                            this.azukiControl1.Document.Replace(ana_text, ret.Begin, ret.End);
+                            this.azukiControl1.Document.Replace(replacement, ret.Begin, ret.End);
                             this.azukiControl1.ScrollToCaret();
                         }
                     }
